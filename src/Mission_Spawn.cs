@@ -1,0 +1,77 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns the mission giver while the player is in the trigger and no mission runs. Hides itself
+/// once the progress saved under its name reaches 2.
+/// </summary>
+public class Mission_Spawn : MonoBehaviour
+{
+    public GameObject MissionMan;
+    /// <summary>
+    /// Static and shared by all spawn points. Only the latest spawn is tracked, and leaving any
+    /// trigger destroys it.
+    /// </summary>
+    public static GameObject Spawnable_MissionMan;
+    /// <summary>
+    /// Cntr blocks a second spawn until the player leaves the trigger.
+    /// </summary>
+    private bool Cntr;
+
+    // Use this for initialization
+    void Start()
+    {
+        Cntr = true;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // The progress key is the object name, matching the "M"+n keys written by IncLevel.
+        if (PlayerPrefs.GetInt((transform.name)) >= 2)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    void OnTriggerEnter(Collider col)
+    {
+        if ((col.CompareTag("Player")) && (!Mission_Stuff.misn_running))
+        {
+            Spawn_CH();
+        }
+    }
+    void OnTriggerExit(Collider col)
+    {
+        if (col.CompareTag("Player"))
+        {
+            DeSpawn_CH();
+        }
+    }
+
+    void Spawn_CH()
+    {
+        if (Cntr)
+        {
+            // M4 appears only when M3 progress equals 2. Cntr is still cleared, so nothing spawns
+            // until the player enters again.
+            if (name.Equals("M4"))
+            {
+                if (PlayerPrefs.GetInt("M3") == 2)
+                {
+                    Spawnable_MissionMan = Instantiate(MissionMan, transform.position, transform.rotation) as GameObject;
+                }
+            }
+            else
+            {
+                Spawnable_MissionMan = Instantiate(MissionMan, transform.position, transform.rotation) as GameObject;
+            }
+            Cntr = false;
+        }
+    }
+
+    void DeSpawn_CH()
+    {
+        Cntr = true;
+        Destroy(Spawnable_MissionMan);
+    }
+}
