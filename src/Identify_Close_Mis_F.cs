@@ -13,9 +13,9 @@ public class Identify_Close_Mis_F : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-        // The loop keeps the last match, so a name containing both "M1" and "M10" yields 1 unless
-        // "M10" is checked later; in practice the highest digit found wins.
-        for (int i = 0; i < 10; i++)
+        // The loop keeps the last match and runs up to 10, so "M10", which also contains "M1",
+        // yields 10.
+        for (int i = 0; i <= 10; i++)
         {
             if (transform.name.Contains("M" + i))
             {

@@ -125,6 +125,7 @@ public class Mission_Stuff : MonoBehaviour
         // 5, 7, 9, 10, 11, 13, 19 and 20 do not show the arrow.
         Get_PlayerCar.Instance.Active_Missn.NotInterested();
         misn_running = true;
+        ResetVars.Instance.My_No = no;
         if (no == 1)
         {
             timerLabel.gameObject.SetActive(true);

@@ -541,6 +541,8 @@ namespace UnityEngine
 			Application.Reset();
 			SceneManagement.SceneManager.Reset();
 			Random.InitState(1);
+			ControlFreak2.CF2Input.Clear();
+			I2.Loc.LocalizationManager.CurrentLanguage = "English";
 		}
 	}
 }

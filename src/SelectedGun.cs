@@ -1,0 +1,45 @@
+// Stands in for the game's missing SelectedGun script; a plain stand-in written from its callers
+// (GoogleMobileAdsDemoScript pays the free-gun reward; FetchValve reads "Gun"+n as -1 for owned).
+using UnityEngine;
+
+/// <summary>
+/// Singleton for the gun picked in the shop.
+/// </summary>
+public class SelectedGun : MonoBehaviour
+{
+    private static SelectedGun instance = null;
+    public static SelectedGun Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
+
+    /// <summary>
+    /// The selected gun's number, 1 to 6, as in the keys Gun1 to Gun6.
+    /// </summary>
+    public int Gun_No = 1;
+
+    void Awake()
+    {
+        if (instance != null && instance != this)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+
+        else
+        {
+            instance = this;
+        }
+    }
+
+    /// <summary>
+    /// Gives the selected gun for free: -1 under its key marks it owned.
+    /// </summary>
+    public void FreePurchase()
+    {
+        PlayerPrefs.SetInt("Gun" + Gun_No, -1);
+    }
+}

@@ -1,0 +1,16 @@
+// Stands in for the game's missing Show_Dir script; a plain stand-in written from its caller
+// (Car_Dir aims the guidance arrow at Look_To).
+using UnityEngine;
+
+/// <summary>
+/// Put on a mission target: the target enabled last is the one the arrow points at.
+/// </summary>
+public class Show_Dir : MonoBehaviour
+{
+    public static Transform Look_To;
+
+    void OnEnable()
+    {
+        Look_To = transform;
+    }
+}

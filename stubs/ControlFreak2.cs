@@ -1,0 +1,101 @@
+// Plain stand-in for Control Freak 2 (namespace ControlFreak2), written from the calls in src/:
+// named buttons read through CF2Input, and the on-screen TouchButton and TouchJoystick.
+// For the host (there is no touch screen): CF2Input.SetButton(name, pressed) presses or releases
+// a named button; TouchButton.Press() / Release() and TouchJoystick.Press() / Release() do the same
+// for a control (a TouchButton with a buttonName also drives that named button). A change made
+// between frames or during a frame shows in the next frame, as device input is read at the start
+// of a frame: GetButtonDown / GetButtonUp are true for that one frame.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace ControlFreak2
+{
+	public static class CF2Input
+	{
+		class ButtonState
+		{
+			public bool pressed;
+			public int changedFrame = -1;
+		}
+
+		static readonly Dictionary<string, ButtonState> buttons = new Dictionary<string, ButtonState>();
+
+		// Host: presses (true) or releases (false) the named button.
+		public static void SetButton(string name, bool pressed)
+		{
+			ButtonState state;
+			if (!buttons.TryGetValue(name, out state)) buttons[name] = state = new ButtonState();
+			if (state.pressed == pressed) return;
+			state.pressed = pressed;
+			state.changedFrame = Time.frameCount + 1;
+		}
+
+		// Host: releases every button silently, e.g. between tests (Host.Reset restarts the frame count).
+		public static void Clear()
+		{
+			buttons.Clear();
+		}
+
+		public static bool GetButtonDown(string name)
+		{
+			ButtonState state;
+			return buttons.TryGetValue(name, out state) && state.pressed && state.changedFrame == Time.frameCount;
+		}
+
+		public static bool GetButtonUp(string name)
+		{
+			ButtonState state;
+			return buttons.TryGetValue(name, out state) && !state.pressed && state.changedFrame == Time.frameCount;
+		}
+	}
+
+	public class TouchButton : Behaviour
+	{
+		// The named button this control drives in CF2Input, if any.
+		public string buttonName;
+		bool pressed;
+
+		// True while pressed; a disabled or inactive button is never pressed.
+		public bool Pressed()
+		{
+			return pressed && isActiveAndEnabled;
+		}
+
+		// Host: a finger goes down on the button (ignored while it is disabled or inactive).
+		public void Press()
+		{
+			if (!isActiveAndEnabled) return;
+			pressed = true;
+			if (!string.IsNullOrEmpty(buttonName)) CF2Input.SetButton(buttonName, true);
+		}
+
+		// Host: the finger is lifted.
+		public void Release()
+		{
+			pressed = false;
+			if (!string.IsNullOrEmpty(buttonName)) CF2Input.SetButton(buttonName, false);
+		}
+	}
+
+	public class TouchJoystick : Behaviour
+	{
+		bool pressed;
+
+		public bool Pressed()
+		{
+			return pressed && isActiveAndEnabled;
+		}
+
+		// Host: a finger goes down on the joystick (ignored while it is disabled or inactive).
+		public void Press()
+		{
+			if (isActiveAndEnabled) pressed = true;
+		}
+
+		// Host: the finger is lifted.
+		public void Release()
+		{
+			pressed = false;
+		}
+	}
+}
