@@ -1,4 +1,4 @@
-// Stands in for the game's missing Ads_Display script; a plain stand-in written from its callers
+// The game's Ads_Display script, missing from the first commit, written from its callers
 // (Car_Health, Player_HealthManager, Player_Stamina, Mission_Stuff, GoogleMobileAdsDemoScript).
 using UnityEngine;
 

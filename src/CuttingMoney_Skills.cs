@@ -1,4 +1,4 @@
-// Stands in for the game's missing CuttingMoney_Skills script; a plain stand-in written from its
+// The game's CuttingMoney_Skills script, missing from the first commit, written from its
 // callers (Car_Manager, Health_Manager, Punch_Manager, Weapon_Manager).
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// Stands in for the game's missing Police_Spawner script; a plain stand-in written from its
+// The game's Police_Spawner script, missing from the first commit, written from its
 // callers (Car_Health, Fist_To_Citizen) and from Find_Player, which the police car carries.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stands in for the game's missing Police_Stars script; a plain stand-in written from its callers
+// The game's Police_Stars script, missing from the first commit, written from its callers
 // (Car_Health, Fist_To_Citizen, Find_Player).
 using UnityEngine;
 

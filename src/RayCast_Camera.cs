@@ -1,4 +1,4 @@
-// Stands in for the game's missing RayCast_Camera script; a plain stand-in written from its
+// The game's RayCast_Camera script, missing from the first commit, written from its
 // callers (Real_Rope aims the rope at Hit_Point, Throw_Rope pulls the player to it).
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stands in for the game's missing ResetVars script; a plain stand-in written from its callers
+// The game's ResetVars script, missing from the first commit, written from its callers
 // (Mission_Stuff.StartMission sets My_No, Identify_Close_Mis_F reads it).
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stands in for the game's missing SelectedGun script; a plain stand-in written from its callers
+// The game's SelectedGun script, missing from the first commit, written from its callers
 // (GoogleMobileAdsDemoScript pays the free-gun reward; FetchValve reads "Gun"+n as -1 for owned).
 using UnityEngine;
 

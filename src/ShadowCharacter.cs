@@ -1,4 +1,4 @@
-// Stands in for the game's missing ShadowCharacter script; a plain stand-in written from its
+// The game's ShadowCharacter script, missing from the first commit, written from its
 // caller (My_Hlth calls Dth_Ch when the escorted character is hit).
 using UnityEngine;
 

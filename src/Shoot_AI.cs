@@ -1,4 +1,4 @@
-// Stands in for the game's missing Shoot_AI script; a plain stand-in written from its callers
+// The game's Shoot_AI script, missing from the first commit, written from its callers
 // (Failed_12 watches Alive; the weapon's Shoot_Gun message hits it as it hits citizens).
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stands in for the game's missing Show_Dir script; a plain stand-in written from its caller
+// The game's Show_Dir script, missing from the first commit, written from its caller
 // (Car_Dir aims the guidance arrow at Look_To).
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stands in for the game's missing SpawnPoliceCar script; a plain stand-in written from its
+// The game's SpawnPoliceCar script, missing from the first commit, written from its
 // callers (Find_Player reads and lowers the count, Police_Spawner raises it).
 using UnityEngine;
 

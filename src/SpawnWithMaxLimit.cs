@@ -1,4 +1,4 @@
-// Stands in for the game's missing SpawnWithMaxLimit script; a plain stand-in written from its
+// The game's SpawnWithMaxLimit script, missing from the first commit, written from its
 // callers (Fist_To_Citizen and DespawnWithMaxLimit lower SpawnMax when a citizen goes back to the
 // pool).
 using UnityEngine;

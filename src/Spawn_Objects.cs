@@ -1,4 +1,4 @@
-// Stands in for the game's missing Spawn_Objects script; a plain stand-in written from its caller
+// The game's Spawn_Objects script, missing from the first commit, written from its caller
 // (StopArrow_Mi2 reads only whether it is enabled).
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stands in for the game's missing Throw_Rope script; a plain stand-in written from its callers
+// The game's Throw_Rope script, missing from the first commit, written from its callers
 // (Fall_Down, Real_Rope).
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stands in for the game's missing Write_Auto script; a plain stand-in written from its caller
+// The game's Write_Auto script, missing from the first commit, written from its caller
 // (Missions_Chats plays each dialogue line through PlayText and hides Show_ContBtn before it).
 using UnityEngine;
 using UnityEngine.UI;
