@@ -21,6 +21,15 @@ public class Car_Health : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
+        // The repair flag is static, and the first Car_Health to read it clears it, so one flag
+        // heals one car.
+        if(GoogleMobileAdsDemoScript.CarRepaired)
+        {
+            Car_Hlth = 100;
+            SmokeParticle.SetActive(false);
+            GoogleMobileAdsDemoScript.CarRepaired = false;
+        }
+
         if(Car_Hlth <= 20)
         {
             SmokeParticle.SetActive(true);
@@ -32,15 +41,6 @@ public class Car_Health : MonoBehaviour
                 Ads_Display.Car_Health = -1;
             }
             
-        }
-
-        // The repair flag is static, and the first Car_Health to read it clears it, so one flag
-        // heals one car.
-        if(GoogleMobileAdsDemoScript.CarRepaired)
-        {
-            Car_Hlth = 100;
-            SmokeParticle.SetActive(false);
-            GoogleMobileAdsDemoScript.CarRepaired = false;
         }
 
         

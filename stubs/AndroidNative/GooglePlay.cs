@@ -7,12 +7,13 @@
 //   object's next Update (the frame after), raising ActionConnectionResultReceived (code 0) then
 //   ActionPlayerConnected. Connect while connected or connecting does nothing. Disconnect() (also
 //   used by GooglePlusAPI.ClearDefaultAccount) raises ActionPlayerDisconnected.
-// - Scores, achievements and saved games need the connection: when not connected the result event
-//   says IsSucceeded false, Message "Not connected", and nothing is kept. Results come at once.
+// - Saved games and loads need the connection: when not connected the result event says
+//   IsSucceeded false, Message "Not connected", and nothing is kept. Results come at once.
 // - GooglePlayManager keeps the best score submitted per leaderboard (by the id or name given) in
-//   LeaderBoards, and the achievements unlocked, revealed or incremented in Achievements. The UIs it
-//   is asked to show are only listed in ShownUI. The host can deliver a game request with
-//   ReceiveGameRequest; ShowRequestsAccepDialog accepts the pending ones.
+//   LeaderBoards, and the achievements unlocked, revealed or incremented in Achievements, whether
+//   or not connected (the service queues them offline and sends them on connecting); the result
+//   event succeeds. The UIs it is asked to show are only listed in ShownUI. The host can deliver a
+//   game request with ReceiveGameRequest; ShowRequestsAccepDialog accepts the pending ones.
 // - GooglePlaySavedGamesManager keeps the snapshots for the process (newest first, one per title),
 //   so a save can be listed and loaded back. ShowSavedGamesUI opens the picker; the host answers it
 //   with PickNewSave (ActionNewGameSaveRequest), PickSave(title) (ActionGameSaveLoaded) or
@@ -170,15 +171,11 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 	public void SubmitScore(string leaderboardName, long score) { SubmitScoreById(leaderboardName, score); }
 	public void SubmitScoreById(string leaderboardId, long score)
 	{
-		string failure = GooglePlayConnection.NotConnected;
-		if (failure == null)
-		{
-			GPLeaderBoard board = GetLeaderBoard(leaderboardId);
-			if (board == null) LeaderBoards.Add(board = new GPLeaderBoard(leaderboardId));
-			if (board.playerScore == null || score > board.playerScore.LongScore) board.playerScore = new GPScore { LongScore = score };
-			Debug.Log("[GooglePlay] score " + score + " to " + leaderboardId);
-		}
-		GP_LeaderboardResult result = GooglePlayResult.Make<GP_LeaderboardResult>(failure);
+		GPLeaderBoard board = GetLeaderBoard(leaderboardId);
+		if (board == null) LeaderBoards.Add(board = new GPLeaderBoard(leaderboardId));
+		if (board.playerScore == null || score > board.playerScore.LongScore) board.playerScore = new GPScore { LongScore = score };
+		Debug.Log("[GooglePlay] score " + score + " to " + leaderboardId);
+		GP_LeaderboardResult result = GooglePlayResult.Make<GP_LeaderboardResult>(null);
 		result.LeaderboardId = leaderboardId;
 		result.Score = score;
 		StaticEvents.Raise(ref ActionScoreSubmited, result);
@@ -211,15 +208,11 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 
 	void ChangeAchievement(string id, Action<GPAchievement> change)
 	{
-		string failure = GooglePlayConnection.NotConnected;
-		if (failure == null)
-		{
-			GPAchievement achievement = GetAchievement(id);
-			if (achievement == null) Achievements.Add(achievement = new GPAchievement(id));
-			change(achievement);
-			Debug.Log("[GooglePlay] achievement " + id + (achievement.Unlocked ? " unlocked" : ""));
-		}
-		GP_AchievementResult result = GooglePlayResult.Make<GP_AchievementResult>(failure);
+		GPAchievement achievement = GetAchievement(id);
+		if (achievement == null) Achievements.Add(achievement = new GPAchievement(id));
+		change(achievement);
+		Debug.Log("[GooglePlay] achievement " + id + (achievement.Unlocked ? " unlocked" : ""));
+		GP_AchievementResult result = GooglePlayResult.Make<GP_AchievementResult>(null);
 		result.AchievementId = id;
 		StaticEvents.Raise(ref ActionAchievementUpdated, result);
 	}

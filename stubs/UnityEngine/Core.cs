@@ -542,7 +542,9 @@ namespace UnityEngine
 			SceneManagement.SceneManager.Reset();
 			Random.InitState(1);
 			ControlFreak2.CF2Input.Clear();
+			PathologicalGames.PoolManager.Pools.Clear();
 			I2.Loc.LocalizationManager.CurrentLanguage = "English";
+			SystemInfo.hostMemorySize = 0;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Plain stand-in for the Unity engine: PlayerPrefs, Time, Debug, Application, SystemInfo,
 // QualitySettings, Screen, scene loading, the UI components and the NavMeshAgent.
 // Host-only members: Application.openedURLs and Application.isQuitting record what the game asked for.
+// SystemInfo.hostMemorySize poses as the device's RAM.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,7 +70,9 @@ namespace UnityEngine
 
 	public static partial class SystemInfo
 	{
-		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+		// For the host: the device's RAM in MB to report; 0 reports this machine's.
+		public static int hostMemorySize;
+		public static int systemMemorySize { get { return hostMemorySize > 0 ? hostMemorySize : (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
 	}
 
 	public static partial class QualitySettings
