@@ -28,7 +28,7 @@ public class CarTests : PlayerRig
 	static bool Blast() { var b = GameObject.Find("Blast(Clone)"); if (b) b.name = "seen"; return b; }
 
 	[Fact]
-	public void Entering_a_parked_car_drives_a_fresh_copy()
+	public void EnteringAParkedCarDrivesAFreshCopy()
 	{
 		PlayerPrefs.SetInt("CarSpeed", 150); PlayerPrefs.SetInt("CarTorque", 900);
 		Cars();
@@ -44,7 +44,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Exit_button_when_slow_player_out_upright()
+	public void ExitButtonWhenSlowPlayerOutUpright()
 	{
 		Cars();
 		var car = Enter();
@@ -61,7 +61,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Re_entering_a_car_keeps_its_health()
+	public void ReEnteringACarKeepsItsHealth()
 	{
 		Cars();
 		var car = Spawn(); Hc(car).Car_Hlth = 40;
@@ -71,7 +71,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Car_hits_smoke_offer_blast_restart()
+	public void CarHitsSmokeOfferBlastRestart()
 	{
 		Cars();
 		var car = Spawn(); var h = Hc(car);
@@ -95,7 +95,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Repair_reward_heals_one_car()
+	public void RepairRewardHealsOneCar()
 	{
 		Cars();
 		var a = Hc(Spawn()); var b = Hc(Spawn()); a.Car_Hlth = b.Car_Hlth = 10; Host.Frame();
@@ -106,7 +106,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Shot_car_blasts_calls_police_not_on_layer_12()
+	public void ShotCarBlastsCallsPoliceNotOnLayer12()
 	{
 		Cars();
 		PlayerPrefs.SetInt("BulletDamage", 60);
@@ -121,7 +121,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Police_car_to_pool_terrorist_car_blasts()
+	public void PoliceCarToPoolTerroristCarBlasts()
 	{
 		Cars();
 		PlayerPrefs.SetInt("BulletDamage", 100);
@@ -135,7 +135,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Water_spray_or_player_out()
+	public void WaterSprayOrPlayerOut()
 	{
 		Cars();
 		var car = Enter().gameObject;
@@ -152,7 +152,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Blast_removes_itself_after_6_seconds()
+	public void BlastRemovesItselfAfter6Seconds()
 	{
 		var b = Add<BlastCarDestroyer>();
 		Host.Run(5.9f);
@@ -162,14 +162,14 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Tyre_jumps_up_on_spawn()
+	public void TyreJumpsUpOnSpawn()
 	{
 		var rb = Add<TyreBlast>().gameObject.AddComponent<Rigidbody>(); rb.mass = 2; Host.Frame();
 		Equal(new Vector3(0, 5, 0), rb.velocity);
 	}
 
 	[Fact]
-	public void Projectile_flies_and_dies_on_hit_or_after_2s()
+	public void ProjectileFliesAndDiesOnHitOrAfter2s()
 	{
 		var a = Add<Destroy_Self>(); a.gameObject.AddComponent<Rigidbody>();
 		var b = Add<Destroy_Self>(); var rb = b.gameObject.AddComponent<Rigidbody>(); Host.Frame();
@@ -181,7 +181,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Street_light_falls_and_stands_again()
+	public void StreetLightFallsAndStandsAgain()
 	{
 		var l = Add<BrakeStrret_Light>(); l.MySelf = l.gameObject;
 		var rb = l.Street_Rigi = l.gameObject.AddComponent<Rigidbody>(); rb.isKinematic = true;
@@ -200,7 +200,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Enemy_sensor_stops_the_body()
+	public void EnemySensorStopsTheBody()
 	{
 		var s = Add<Enemy_Sensor>(); var rb = s.MyRigd = s.gameObject.AddComponent<Rigidbody>(); rb.velocity = Vector3.one;
 		s.SendMessage("OnTriggerEnter", Col("Police"));
@@ -210,7 +210,7 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void Collider_concave_while_player_touches()
+	public void ColliderConcaveWhilePlayerTouches()
 	{
 		var c = Add<Convex_Off>(); var m = c.MeshConvex = c.gameObject.AddComponent<MeshCollider>(); m.convex = true;
 		var p = new Collision(Col("Player").gameObject);

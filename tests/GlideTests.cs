@@ -23,7 +23,7 @@ public class GlideTests : PlayerRig
 	}
 
 	[Fact]
-	public void Long_fall_glides_forward_until_landing()
+	public void LongFallGlidesForwardUntilLanding()
 	{
 		Fly();
 		var cf = F.Extra_Stuffs_CF2[0];
@@ -39,7 +39,7 @@ public class GlideTests : PlayerRig
 	}
 
 	[Fact]
-	public void No_glide_cases_and_anchor()
+	public void NoGlideCasesAndAnchor()
 	{
 		Fly(20);
 		Equal(1000f, Cm.far);
@@ -54,7 +54,7 @@ public class GlideTests : PlayerRig
 	}
 
 	[Fact]
-	public void Glide_ends_on_contact()
+	public void GlideEndsOnContact()
 	{
 		Fly();
 		R.SpeedMotion.SetActive(true);
@@ -70,7 +70,7 @@ public class GlideTests : PlayerRig
 	}
 
 	[Fact]
-	public void Rope_pulls_player_to_camera_hit()
+	public void RopePullsPlayerToCameraHit()
 	{
 		Build();
 		var wall = Add<BoxCollider>("wall"); wall.size = new Vector3(20, 20, 1);
@@ -92,7 +92,7 @@ public class GlideTests : PlayerRig
 	}
 
 	[Fact]
-	public void Wall_exit_resets_anchor()
+	public void WallExitResetsAnchor()
 	{
 		var w = Add<Character_WallProtect>(); w.AnchorObj = Obj("a").transform; Host.Frame();
 		var far = new Vector3(0, 3, 3);
@@ -105,7 +105,7 @@ public class GlideTests : PlayerRig
 	}
 
 	[Fact]
-	public void Climb_top_raised_inside_restored_after()
+	public void ClimbTopRaisedInsideRestoredAfter()
 	{
 		var t = Add<Check_Trigger>(); t.MaxHeight = 4;
 		var c = t.my_Climbable_Object = Add<ClimbableObject>(); c.m_TopDismountOffset = 1;
@@ -120,7 +120,7 @@ public class GlideTests : PlayerRig
 	}
 
 	[Fact]
-	public void Water_switches_abilities()
+	public void WaterSwitchesAbilities()
 	{
 		var w = Add<Water_Identified>();
 		var c = Add<RigidbodyCharacterController>(); c.gameObject.AddComponent<Rigidbody>();

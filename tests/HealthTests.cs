@@ -50,7 +50,7 @@ public abstract class PlayerRig : Scene
 public class HealthTests : PlayerRig
 {
 	[Fact]
-	public void Health_starts_at_ExtraHlth_and_regenerates()
+	public void HealthStartsAtExtraHlthAndRegenerates()
 	{
 		PlayerPrefs.SetInt("HlthRegenSpeed", 2);
 		Build(50);
@@ -59,7 +59,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Health_hits_regen_range_and_offer()
+	public void HealthHitsRegenRangeAndOffer()
 	{
 		PlayerPrefs.SetInt("HlthRegenSpeed", 2);
 		Build(40);
@@ -79,7 +79,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Death_sound_alert_pause_then_restart()
+	public void DeathSoundAlertPauseThenRestart()
 	{
 		Build(0);
 		Host.Run(0.1f);
@@ -95,7 +95,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Jump_costs_once_per_window_regen_after_release()
+	public void JumpCostsOncePerWindowRegenAfterRelease()
 	{
 		PlayerPrefs.SetFloat("StaminaIncSpeed", 1.5f);
 		Build(100, 50);
@@ -112,7 +112,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Stamina_drops_if_up_and_healthy_offer_once()
+	public void StaminaDropsIfUpAndHealthyOfferOnce()
 	{
 		Build(100, 7);
 		H.m_CurrentHealth = 9; Ps.Dec_Stamina(1);
@@ -125,7 +125,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Abilities_drain_buttons_hide_health_drains()
+	public void AbilitiesDrainButtonsHideHealthDrains()
 	{
 		Build(100, 20);
 		F.enabled = false; C.Grounded = false; Host.Frame();
@@ -147,7 +147,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Swim_50s_challenge()
+	public void Swim50sChallenge()
 	{
 		Build();
 		Task_List.Instance.active_6 = true;
@@ -161,7 +161,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Joystick_drains_and_tires_after_20s()
+	public void JoystickDrainsAndTiresAfter20s()
 	{
 		Build();
 		J.Press(); Host.Run(10, 0.5f); J.Release(); Host.Run(2.5f, 0.5f);
@@ -172,7 +172,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Action_sounds_and_low_stamina_stop()
+	public void ActionSoundsAndLowStaminaStop()
 	{
 		Build();
 		B.velocity = Vector3.one; St.value = 4; Host.Frame();
@@ -199,7 +199,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Blinking_below_40_stops_above()
+	public void BlinkingBelow40StopsAbove()
 	{
 		var b = Add<Blinking>(); var s = b.Slider_Value = Add<Slider>(); s.maxValue = 100;
 		var a = b.Blink_Anim = Add<Animator>(); a.enabled = false; var i = b.Blink_Image = Add<Image>(); i.enabled = false;
@@ -210,7 +210,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void Open_panel_stops_stamina_drain()
+	public void OpenPanelStopsStaminaDrain()
 	{
 		Build();
 		var panel = Off(); panel.AddComponent<false_When_Open>().Stam_Bug = D;

@@ -5,7 +5,7 @@ using Xunit;
 public class HudTests : Scene
 {
 	[Fact]
-	public void Level_start_up_turns_on_in_stages()
+	public void LevelStartUpTurnsOnInStages()
 	{
 		var t = Add<tmp_>();
 		var f = typeof(tmp_).GetFields().Where(x => x.FieldType == typeof(GameObject)).ToList();
@@ -26,7 +26,7 @@ public class HudTests : Scene
 	}
 
 	[Fact]
-	public void Extra_canvas_closes_and_resets_on_foot_or_in_car()
+	public void ExtraCanvasClosesAndResetsOnFootOrInCar()
 	{
 		var car = Add<Get_PlayerCar>();
 		car.MainPlayer = Obj("player");
@@ -46,7 +46,7 @@ public class HudTests : Scene
 	}
 
 	[Fact]
-	public void Button_scales_by_the_smaller_ratio()
+	public void ButtonScalesByTheSmallerRatio()
 	{
 		var p = Add<RectTransform>();
 		p.sizeDelta = new Vector2(516, 600);
@@ -63,7 +63,7 @@ public class HudTests : Scene
 	}
 
 	[Fact]
-	public void Small_helpers_hide_show_and_pin()
+	public void SmallHelpersHideShowAndPin()
 	{
 		var cross = Obj("cross");
 		var d = Add<Disable_Spidy>();
@@ -87,7 +87,7 @@ public class HudTests : Scene
 	}
 
 	[Fact]
-	public void Sound_spread_sweeps_up_and_down()
+	public void SoundSpreadSweepsUpAndDown()
 	{
 		var s = Add<ThreeD_SoundEfct>();
 		var a = s.BgSound = s.gameObject.AddComponent<AudioSource>();
@@ -106,7 +106,7 @@ public class HudTests : Scene
 	}
 
 	[Fact]
-	public void Water_scrolls_on_plane_and_while_player_is_inside()
+	public void WaterScrollsOnPlaneAndWhilePlayerIsInside()
 	{
 		var plane = Add<MeshRenderer>("Plane");
 		plane.material.mainTextureOffset = new Vector2(0.5f, 0);
@@ -129,7 +129,7 @@ public class HudTests : Scene
 	}
 
 	[Fact]
-	public void Trigger_sound_plays_for_player_when_on()
+	public void TriggerSoundPlaysForPlayerWhenOn()
 	{
 		var es = Add<Extra_Sounds>();
 		var src = es.FromRunning_PlayArea = es.gameObject.AddComponent<AudioSource>();

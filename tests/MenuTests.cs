@@ -26,7 +26,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Language_StartShowsSavedLabelAndItsGlowOnly()
+	public void LanguageStartShowsSavedLabelAndItsGlowOnly()
 	{
 		var l = Lang(-1);
 		Assert.Equal("English", l.LanguageTxt.text);
@@ -40,7 +40,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Language_SetLangAppliesAndSaves_PastFourOnlyRelabels()
+	public void LanguageSetLangAppliesAndSavesPastFourOnlyRelabels()
 	{
 		var l = Lang(-1);
 		for (int i = 4; i >= 0; i--)
@@ -80,7 +80,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Settings_FirstRunWritesDefaultsAndShowsThem()
+	public void SettingsFirstRunWritesDefaultsAndShowsThem()
 	{
 		QualitySettings.SetQualityLevel(3, true);
 		var s = Settings(false);
@@ -93,7 +93,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Settings_StartShowsSavedValues_QualityAndControllerBranches()
+	public void SettingsStartShowsSavedValuesQualityAndControllerBranches()
 	{
 		foreach (var (k, v) in new[] { ("FrstTimeLoad", 1), ("Sound", 0), ("Music", 0), ("Training", 0), ("CarController", 1), ("Quality", 5) })
 			PlayerPrefs.SetInt(k, v);
@@ -116,7 +116,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Settings_SettersSave_UpdateShowsTrainingIcon()
+	public void SettingsSettersSaveUpdateShowsTrainingIcon()
 	{
 		var s = Settings(true);
 		s.Training_Data(0);
@@ -131,7 +131,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Settings_GfxButtonsSetQualityAndSliderSavesFar()
+	public void SettingsGfxButtonsSetQualityAndSliderSavesFar()
 	{
 		var g = Add<Set_GFXQuality>();
 		g.Dist_SlideVal = Add<Slider>();
@@ -144,7 +144,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Settings_VolumeFollowsSound_MusicSwitchesToggleAdAudio()
+	public void SettingsVolumeFollowsSoundMusicSwitchesToggleAdAudio()
 	{
 		var ad = Ad();
 		var sp = Add<Spund_Auto_On_Off>();
@@ -162,7 +162,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void SceneFlow_ButtonsLoadScenesPauseSaveAndQuit()
+	public void SceneFlowButtonsLoadScenesPauseSaveAndQuit()
 	{
 		var ns = Add<NextScene>();
 		Host.Frame();
@@ -181,7 +181,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void SceneFlow_StartMoneyGivenOncePerInstall()
+	public void SceneFlowStartMoneyGivenOncePerInstall()
 	{
 		Add<NextScene>(); Host.Frame();
 		Assert.Equal(50000, P("Money_Paisa"));
@@ -201,7 +201,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Loading_CountsTo99ThenLetsPlayAreaIn()
+	public void LoadingCountsTo99ThenLetsPlayAreaIn()
 	{
 		Time.timeScale = 0;
 		var l = Load(4000);
@@ -216,7 +216,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Loading_PaceFollowsSystemMemory()
+	public void LoadingPaceFollowsSystemMemory()
 	{
 		foreach (var (mb, lo, hi) in new[] { (1500, .5f, .9f), (2500, .05f, .1f), (2501, .01f, .03f) })
 		{
@@ -228,7 +228,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void MissionMenu_ButtonsSaveMissionAndLoadPlayArea_MenuPauses()
+	public void MissionMenuButtonsSaveMissionAndLoadPlayAreaMenuPauses()
 	{
 		Add<NextScene>();
 		var m = Add<tmpSc_Menu>();
@@ -246,7 +246,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void MissionMenu_StartPlacesPlayerAndSetsSkillsForSavedMission()
+	public void MissionMenuStartPlacesPlayerAndSetsSkillsForSavedMission()
 	{
 		var pc = Add<Get_PlayerCar>();
 		pc.MainPlayer = Obj("Player");
@@ -264,7 +264,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Splash_TrainingOpensDupScreen_ClosingSavesTrainingAndShowsPlay()
+	public void SplashTrainingOpensDupScreenClosingSavesTrainingAndShowsPlay()
 	{
 		var st = Add<Splash_Training>();
 		st.SettingScreen = Obj("Settings", null, false);
@@ -282,7 +282,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Splash_StaysShutWhenTrainedRunningOrSettingsOpen_NonSplashKeepsPlay()
+	public void SplashStaysShutWhenTrainedRunningOrSettingsOpenNonSplashKeepsPlay()
 	{
 		for (int c = 0; c < 3; c++)
 		{
@@ -303,7 +303,7 @@ public class MenuTests : Scene
 	}
 
 	[Fact]
-	public void Progress_ShowsAchievedLevelAndSkillPoints()
+	public void ProgressShowsAchievedLevelAndSkillPoints()
 	{
 		PlayerPrefs.SetInt("Final_Level_1_20", 7);
 		var a = Add<Set_AchievedTxt>(); a.MyTxt = Add<Text>();

@@ -53,7 +53,7 @@ public class TrainingTests : Scene
 	}
 
 	[Fact]
-	public void Tutorial_walks_twelve_steps_and_finishes()
+	public void TutorialWalksTwelveStepsAndFinishes()
 	{
 		Host.Frame();
 		Host.Frame(1.45f);
@@ -93,7 +93,7 @@ public class TrainingTests : Scene
 	}
 
 	[Fact]
-	public void Other_language_gets_the_single_line_text()
+	public void OtherLanguageGetsTheSingleLineText()
 	{
 		PlayerPrefs.SetInt("LanguageSelected", 1);
 		Host.Frame();
@@ -102,7 +102,7 @@ public class TrainingTests : Scene
 	}
 
 	[Fact]
-	public void Skip_restores_controls_and_drops_the_pending_step()
+	public void SkipRestoresControlsAndDropsThePendingStep()
 	{
 		Host.Frame();
 		Host.Frame(1.5f);
@@ -115,7 +115,7 @@ public class TrainingTests : Scene
 	}
 
 	[Fact]
-	public void Training_turning_non_zero_stops_pending_steps()
+	public void TrainingTurningNonZeroStopsPendingSteps()
 	{
 		Host.Frame();
 		PlayerPrefs.SetInt("Training", 1);
