@@ -1,6 +1,7 @@
 // Plain stand-in for the Unity engine: the built-in components. They keep their state and do no
 // rendering, sound or physics simulation; Rigidbody.AddForce changes the velocity by its ForceMode
-// and Physics.Raycast tests the boxes of enabled colliders.
+// and Physics.Raycast tests the boxes of enabled colliders. Host-only members: the constructors of
+// AudioClip, Collision and Texture2D (Unity makes these itself) and AudioSource.playedOneShots.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -65,7 +66,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity = Vector3.zero;
 		public float mass = 1f, drag;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
@@ -118,19 +119,17 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, spread;
-		public bool loop, mute, playOnAwake;
 		float startedAt = -1f;
 		internal readonly List<AudioClip> oneShots = new List<AudioClip>();
 		public bool isPlaying
 		{
-			get { return startedAt >= 0 && clip != null && (loop || Time.time - startedAt < clip.length); }
+			get { return startedAt >= 0 && clip != null && Time.time - startedAt < clip.length; }
 		}
 		public void Play() { startedAt = Time.time; }
 		public void Stop() { startedAt = -1f; }
 		public void PlayOneShot(AudioClip c) { oneShots.Add(c); }
 		// The clips played with PlayOneShot, for the host to observe.
 		public IList<AudioClip> playedOneShots { get { return oneShots; } }
-		internal override void Enabled() { if (playOnAwake) Play(); }
 	}
 
 	public partial class Animation : Behaviour

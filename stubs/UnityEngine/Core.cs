@@ -214,10 +214,6 @@ namespace UnityEngine
 		{
 			return Host.all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
 		}
-		public static GameObject FindWithTag(string tag)
-		{
-			return Host.all.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.tag == tag);
-		}
 
 		internal GameObject CloneTree(Transform parent, Dictionary<object, object> map)
 		{
@@ -372,9 +368,7 @@ namespace UnityEngine
 		{
 			invokes.Add(new Invocation { method = methodName, at = Time.time + time, repeat = repeatRate });
 		}
-		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-		public bool IsInvoking(string methodName) { return invokes.Any(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -400,8 +394,6 @@ namespace UnityEngine
 		public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
 		public void StopCoroutine(IEnumerator routine) { coroutines.RemoveAll(c => c.routine == routine); }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; coroutines.Clear(); }
-
-		public static void print(object message) { Debug.Log(message); }
 
 		internal void RunInvokes()
 		{
@@ -460,8 +452,6 @@ namespace UnityEngine
 			Wake();
 			inFrame = true;
 			Time.frameCount++;
-			Time.unscaledDeltaTime = seconds;
-			Time.unscaledTime += seconds;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour m in Live().Where(m => m.enabled && !m.started).ToList())
@@ -537,7 +527,7 @@ namespace UnityEngine
 			foreach (GameObject g in all.Concat(pending).ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			all.Clear(); pending.Clear(); destroyQueue.Clear();
 			PlayerPrefs.DeleteAll();
-			Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0; Time.deltaTime = 0;
+			Time.time = 0; Time.timeScale = 1; Time.frameCount = 0; Time.deltaTime = 0;
 			Application.Reset();
 			SceneManagement.SceneManager.Reset();
 			Random.InitState(1);

@@ -21,17 +21,13 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static bool HasKey(string key) { return prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { prefs.Remove(key); }
 		public static void DeleteAll() { prefs.Clear(); }
-		public static void Save() { }
 	}
 
 	public static partial class Time
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float fixedDeltaTime { get { return deltaTime > 0 ? deltaTime : 0.02f; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
@@ -40,8 +36,6 @@ namespace UnityEngine
 	public static partial class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.WriteLine(message); }
 		public static void LogException(Exception e) { Console.WriteLine(e); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
@@ -84,7 +78,7 @@ namespace UnityEngine
 
 	public static partial class Screen
 	{
-		public static int width = 1032, height = 600;
+		public static int height = 600;
 	}
 
 	public partial class AsyncOperation : YieldInstruction
@@ -150,10 +144,7 @@ namespace UnityEngine.UI
 	{
 		public string text = "";
 	}
-	public partial class Image : Behaviour
-	{
-		public float fillAmount = 1f;
-	}
+	public partial class Image : Behaviour { }
 	public partial class Slider : Behaviour
 	{
 		public float minValue = 0f, maxValue = 1f;
@@ -171,7 +162,6 @@ namespace UnityEngine.AI
 		public Vector3 destination { get; set; }
 		bool hasPath;
 		public bool SetDestination(Vector3 target) { destination = target; hasPath = true; return true; }
-		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; } }
 		// Moves straight toward the destination: there is no navigation mesh here.
 		internal override void Tick(float dt)
 		{
