@@ -2,9 +2,9 @@
 // named buttons read through CF2Input, and the on-screen TouchButton and TouchJoystick.
 // For the host (there is no touch screen): CF2Input.SetButton(name, pressed) presses or releases
 // a named button; TouchButton.Press() / Release() and TouchJoystick.Press() / Release() do the same
-// for a control (a TouchButton with a buttonName also drives that named button). A change made
-// between frames or during a frame shows in the next frame, as device input is read at the start
-// of a frame: GetButtonDown / GetButtonUp are true for that one frame.
+// for a control. A change to a named button made between frames or during a frame shows in the
+// next frame, as device input is read at the start of a frame: GetButtonDown / GetButtonUp are
+// true for that one frame.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,8 +51,6 @@ namespace ControlFreak2
 
 	public class TouchButton : Behaviour
 	{
-		// The named button this control drives in CF2Input, if any.
-		public string buttonName;
 		bool pressed;
 
 		// True while pressed; a disabled or inactive button is never pressed.
@@ -64,16 +62,13 @@ namespace ControlFreak2
 		// Host: a finger goes down on the button (ignored while it is disabled or inactive).
 		public void Press()
 		{
-			if (!isActiveAndEnabled) return;
-			pressed = true;
-			if (!string.IsNullOrEmpty(buttonName)) CF2Input.SetButton(buttonName, true);
+			if (isActiveAndEnabled) pressed = true;
 		}
 
 		// Host: the finger is lifted.
 		public void Release()
 		{
 			pressed = false;
-			if (!string.IsNullOrEmpty(buttonName)) CF2Input.SetButton(buttonName, false);
 		}
 	}
 

@@ -84,8 +84,6 @@ namespace Opsive.ThirdPersonController
 	{
 		public class ItemAmount
 		{
-			public string ItemName;
-			public int Amount;
 		}
 
 		// Room for index 0 plus FetchValve's weapon and ammo pair for each of six guns.

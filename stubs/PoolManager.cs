@@ -1,9 +1,7 @@
 // Plain stand-in for PoolManager (namespace PathologicalGames), written from the calls in src/ and
 // in the game's spawners: PoolManager.Pools finds a pool by name; a SpawnPool registers itself under
-// its poolName in Awake; Spawn reuses a despawned instance of the prefab or instantiates one;
+// its object's name in Awake; Spawn reuses a despawned instance of the prefab or instantiates one;
 // Despawn deactivates an instance and keeps it for reuse.
-// For the host: SpawnPool.poolName (the object's name if empty) and SpawnPool.prefabs (for Spawn
-// by prefab name) are set as a scene would.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,8 +14,7 @@ namespace PathologicalGames
 
 	public class SpawnPool : MonoBehaviour
 	{
-		public string poolName;
-		public List<Transform> prefabs = new List<Transform>();
+		string poolName;
 
 		// Each despawned instance with the prefab it was made from (null if the pool did not make it).
 		readonly List<KeyValuePair<Transform, Transform>> despawned = new List<KeyValuePair<Transform, Transform>>();
@@ -25,7 +22,7 @@ namespace PathologicalGames
 
 		void Awake()
 		{
-			if (string.IsNullOrEmpty(poolName)) poolName = name;
+			poolName = name;
 			PoolManager.Pools[poolName] = this;
 		}
 
@@ -51,13 +48,6 @@ namespace PathologicalGames
 			Transform made = (Transform)Instantiate(prefab, position, rotation);
 			prefabOf[made] = prefab;
 			return made;
-		}
-
-		// Spawns the prefab of that name from prefabs; null if there is none.
-		public Transform Spawn(string prefabName, Vector3 position, Quaternion rotation)
-		{
-			Transform prefab = prefabs.Find(p => p != null && p.name == prefabName);
-			return prefab == null ? null : Spawn(prefab, position, rotation);
 		}
 
 		public void Despawn(Transform instance)

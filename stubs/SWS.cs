@@ -1,9 +1,9 @@
 // Plain stand-in for Simple Waypoint System (namespace SWS), written from the calls in src/:
 // PathManager holds a path's waypoints; navMove walks its NavMeshAgent from waypoint to waypoint;
-// splineMove moves its own transform along the waypoints. Both start on Start (onStart), walk
-// from where they stand to the first waypoint, then on round the path, looping.
-// For the host: PathManager.waypoints is set as a scene would; navMove.onStart / splineMove.onStart
-// (default true) say whether a mover starts by itself.
+// splineMove moves its own transform along the waypoints. Both start on Start (navMove only if
+// onStart), walk from where they stand to the first waypoint, then on round the path, looping.
+// For the host: PathManager.waypoints is set as a scene would; navMove.onStart (default true) says
+// whether the mover starts by itself.
 using UnityEngine;
 using UnityEngine.AI;
 
@@ -105,7 +105,6 @@ namespace SWS
 		const float ReachDistance = 0.01f;
 
 		public PathManager pathContainer;
-		public bool onStart = true;
 		public float speed = 5f;
 		// The waypoint last reached.
 		public int currentPoint;
@@ -114,7 +113,7 @@ namespace SWS
 
 		void Start()
 		{
-			if (onStart) StartMove();
+			StartMove();
 		}
 
 		// Starts the path: to its first waypoint, then on round it.

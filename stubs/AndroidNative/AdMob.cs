@@ -4,12 +4,12 @@
 // - Loads (interstitial, rewarded video, banner) complete on the controller's next Update, i.e. the
 //   frame after the request; a load asked for while one is loaded or loading adds nothing.
 // - Shows play through at once: an interstitial raises Opened then Closed; a rewarded video raises
-//   Started, OnRewarded(RewardType, RewardAmount) then OnRewardedVideoAdClosed. Showing with nothing
+//   Started, OnRewarded("Reward", 1) then OnRewardedVideoAdClosed. Showing with nothing
 //   loaded does nothing. A shown ad is used up and has to be loaded again.
 // - A banner is made hidden-or-shown by Show/Hide; once loaded it reports OnOpenedAction (the one
 //   banner event the scripts hear, which they take as "the banner is up").
-// For the host/tests: the unit ids, the Is*Loaded flags, the request and show counters, Banners, and
-// RewardType/RewardAmount (what a watched video pays) are public.
+// For the host/tests: the unit ids, the Is*Loaded flags, the rewarded video request counter, the show
+// counters and Banners are public.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,16 +19,16 @@ public static class AndroidAdMob
 	public static AndroidAdMobController Client { get { return SA.Common.Pattern.Singleton<AndroidAdMobController>.Instance; } }
 }
 
-public enum GADBannerSize { BANNER, SMART_BANNER }
+public enum GADBannerSize { SMART_BANNER }
 
 public class AndroidAdMobController : SA.Common.Pattern.Singleton<AndroidAdMobController>
 {
 	public string BannersUnitId, InterstisialsUnitId, RewardedVideoAdUnitId;
-	public string RewardType = "Reward";
-	public int RewardAmount = 1;
+	const string RewardType = "Reward";
+	const int RewardAmount = 1;
 
 	public bool IsInterstitialLoaded, IsRewardedVideoLoaded;
-	public int InterstitialLoadRequests, InterstitialsShown, RewardedVideoLoadRequests, RewardedVideosShown;
+	public int InterstitialsShown, RewardedVideoLoadRequests, RewardedVideosShown;
 	public readonly List<GoogleMobileAdBanner> Banners = new List<GoogleMobileAdBanner>();
 
 	bool interstitialLoading, showInterstitialWhenLoaded, rewardedVideoLoading;
@@ -49,7 +49,6 @@ public class AndroidAdMobController : SA.Common.Pattern.Singleton<AndroidAdMobCo
 
 	public void LoadInterstitialAd()
 	{
-		InterstitialLoadRequests++;
 		if (!IsInterstitialLoaded) interstitialLoading = true;
 	}
 
@@ -90,7 +89,7 @@ public class AndroidAdMobController : SA.Common.Pattern.Singleton<AndroidAdMobCo
 
 	public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size)
 	{
-		var banner = new GoogleMobileAdBanner(++lastBannerId, anchor, size);
+		var banner = new GoogleMobileAdBanner(++lastBannerId, anchor);
 		Banners.Add(banner);
 		Debug.Log("[AdMob] banner " + banner.id + " made at " + anchor);
 		return banner;
@@ -126,24 +125,21 @@ public class GoogleMobileAdBanner
 {
 	public int id { get; private set; }
 	public readonly TextAnchor anchor;
-	public readonly GADBannerSize size;
 	public bool IsLoaded { get; private set; }
 	public bool IsVisible { get; private set; } = true;
 	public bool IsOnScreen { get { return IsLoaded && IsVisible; } }
-	public int RefreshCount;
 
 	public event Action<GoogleMobileAdBanner> OnOpenedAction;
 
-	public GoogleMobileAdBanner(int id, TextAnchor anchor, GADBannerSize size)
+	public GoogleMobileAdBanner(int id, TextAnchor anchor)
 	{
 		this.id = id;
 		this.anchor = anchor;
-		this.size = size;
 	}
 
 	public void Show() { IsVisible = true; }
 	public void Hide() { IsVisible = false; }
-	public void Refresh() { RefreshCount++; }
+	public void Refresh() { }
 
 	internal void Loaded()
 	{

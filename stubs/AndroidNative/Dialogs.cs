@@ -1,15 +1,16 @@
 // Plain stand-in for Android Native's popups and messages (AndroidDialog, AndroidMessage,
 // AN_PoupsProxy, AndroidToast, SA_StatusBar), written from its callers PlayServiceExample_1,
-// PlusShare and SaveGameData. Nothing is drawn; each one is printed and kept for the host/tests:
+// PlusShare and SaveGameData. Nothing is drawn; each one is printed, and all but toasts are kept
+// for the host/tests:
 // - AndroidDialog.Open holds the dialogs waiting for an answer; the host answers one with
 //   Answer(result), which closes it and raises its ActionComplete.
 // - AN_PoupsProxy.Shown holds every message shown ("title: message"), AndroidMessage's included;
-//   AndroidToast.Shown every toast text; SA_StatusBar.text the last status line.
+//   SA_StatusBar.text the last status line.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum AndroidDialogResult { YES, NO, CLOSED }
+public enum AndroidDialogResult { YES, NO }
 
 public enum AndroidDialogTheme { ThemeDeviceDefault, Holo_Light }
 
@@ -17,21 +18,18 @@ public class AndroidDialog
 {
 	public static readonly List<AndroidDialog> Open = new List<AndroidDialog>();
 
-	public readonly string Title, Message, Yes, No;
+	public readonly string Title;
 	public event Action<AndroidDialogResult> ActionComplete;
 
-	AndroidDialog(string title, string message, string yes, string no)
+	AndroidDialog(string title)
 	{
 		Title = title;
-		Message = message;
-		Yes = yes;
-		No = no;
 	}
 
 	public static AndroidDialog Create(string title, string message) { return Create(title, message, "Yes", "No"); }
 	public static AndroidDialog Create(string title, string message, string yes, string no)
 	{
-		var dialog = new AndroidDialog(title, message, yes, no);
+		var dialog = new AndroidDialog(title);
 		Open.Add(dialog);
 		Debug.Log("[Dialog] " + title + ": " + message + " [" + yes + " / " + no + "]");
 		return dialog;
@@ -48,18 +46,12 @@ public class AndroidDialog
 
 public class AndroidMessage
 {
-	public readonly string Title, Message;
-
-	AndroidMessage(string title, string message)
-	{
-		Title = title;
-		Message = message;
-	}
+	AndroidMessage() { }
 
 	public static AndroidMessage Create(string title, string message)
 	{
 		AN_PoupsProxy.showMessage(title, message);
-		return new AndroidMessage(title, message);
+		return new AndroidMessage();
 	}
 }
 
@@ -77,13 +69,10 @@ public static class AN_PoupsProxy
 
 public static class AndroidToast
 {
-	public const int LENGTH_SHORT = 0;
 	public const int LENGTH_LONG = 1;
-	public static readonly List<string> Shown = new List<string>();
 
 	public static void ShowToastNotification(string text, int duration)
 	{
-		Shown.Add(text);
 		Debug.Log("[Toast] " + text);
 	}
 }

@@ -5,21 +5,20 @@
 // or kept and answered through the same events.
 // - Connect() starts signing in a local player; the connection comes up on the connection
 //   object's next Update (the frame after), raising ActionConnectionResultReceived (code 0) then
-//   ActionPlayerConnected. Connect while connected or connecting does nothing. Disconnect() (also
-//   used by GooglePlusAPI.ClearDefaultAccount) raises ActionPlayerDisconnected.
+//   ActionPlayerConnected. Connect while connected or connecting does nothing. Disconnect() (used
+//   by GooglePlusAPI.ClearDefaultAccount) raises ActionPlayerDisconnected.
 // - Saved games and loads need the connection: when not connected the result event says
 //   IsSucceeded false, Message "Not connected", and nothing is kept. Results come at once.
 // - GooglePlayManager keeps the best score submitted per leaderboard (by the id or name given) in
 //   LeaderBoards, and the achievements unlocked, revealed or incremented in Achievements, whether
 //   or not connected (the service queues them offline and sends them on connecting); the result
-//   event succeeds. The UIs it is asked to show are only listed in ShownUI. The host can deliver a
-//   game request with ReceiveGameRequest; ShowRequestsAccepDialog accepts the pending ones.
+//   event succeeds. The UIs it is asked to show are only listed in ShownUI; no game request ever
+//   arrives.
 // - GooglePlaySavedGamesManager keeps the snapshots for the process (newest first, one per title),
 //   so a save can be listed and loaded back. ShowSavedGamesUI opens the picker; the host answers it
-//   with PickNewSave (ActionNewGameSaveRequest), PickSave(title) (ActionGameSaveLoaded) or
-//   CloseSavedGamesUI (ActionGameSaveUIClosed).
-// - GP_AppInvitesController: StartInvitationDialog keeps the open dialog; the host answers with
-//   CompleteInvitationDialog(ids) (none = cancelled). GetInvitation reports ReceivedInvite (host-set).
+//   with PickNewSave (ActionNewGameSaveRequest) or PickSave(title) (ActionGameSaveLoaded).
+// - GP_AppInvitesController: StartInvitationDialog only prints (no invite is ever sent), and
+//   GetInvitation always reports that there is no invitation.
 // - The static events drop handlers of destroyed objects before raising (Host.Reset destroys
 //   objects without OnDestroy, where the scripts unsubscribe).
 using System;
@@ -29,9 +28,9 @@ using UnityEngine;
 
 public class AndroidNativeExampleBase : MonoBehaviour { }
 
-public enum GPConnectionState { STATE_UNCONFIGURED, STATE_DISCONNECTED, STATE_CONNECTING, STATE_CONNECTED }
-public enum GPBoardTimeSpan { ALL_TIME, WEEK, TODAY }
-public enum GPCollectionType { GLOBAL, FRIENDS }
+public enum GPConnectionState { STATE_DISCONNECTED, STATE_CONNECTING, STATE_CONNECTED }
+public enum GPBoardTimeSpan { ALL_TIME }
+public enum GPCollectionType { FRIENDS }
 
 static class StaticEvents
 {
@@ -60,9 +59,9 @@ public class GooglePlayResult
 	}
 }
 
-public class GP_LeaderboardResult : GooglePlayResult { public string LeaderboardId; public long Score; }
-public class GP_AchievementResult : GooglePlayResult { public string AchievementId; }
-public class GP_AdvertisingIdLoadResult : GooglePlayResult { public string id; }
+public class GP_LeaderboardResult : GooglePlayResult { }
+public class GP_AchievementResult : GooglePlayResult { }
+public class GP_AdvertisingIdLoadResult : GooglePlayResult { }
 public class GP_SpanshotLoadResult : GooglePlayResult { public GP_Snapshot Snapshot; }
 public class GP_SendAppInvitesResult : GooglePlayResult { public string[] InvitationIds; }
 public class GP_RetrieveAppInviteResult : GooglePlayResult { public GP_AppInvite AppInvite; }
@@ -82,7 +81,6 @@ public class GooglePlayConnection : SA.Common.Pattern.Singleton<GooglePlayConnec
 	public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;
 
 	GPConnectionState state = GPConnectionState.STATE_DISCONNECTED;
-	public string Account;  // the account asked for, null for the default one
 
 	public static GPConnectionState State { get { return HasInstance ? Instance.state : GPConnectionState.STATE_DISCONNECTED; } }
 
@@ -93,7 +91,6 @@ public class GooglePlayConnection : SA.Common.Pattern.Singleton<GooglePlayConnec
 	public void Connect(string accountName)
 	{
 		if (state == GPConnectionState.STATE_CONNECTED || state == GPConnectionState.STATE_CONNECTING) return;
-		Account = accountName;
 		state = GPConnectionState.STATE_CONNECTING;
 		Debug.Log("[GooglePlay] connecting " + (accountName ?? "the default account"));
 	}
@@ -137,15 +134,14 @@ public class GPLeaderBoard
 public class GPAchievement
 {
 	public readonly string Id;
-	public bool Unlocked, Revealed;
-	public int CurrentSteps;
+	public bool Unlocked;
 
 	public GPAchievement(string id) { Id = id; }
 }
 
 public class GPGameRequest
 {
-	public string Id, playload;
+	public string playload;
 }
 
 public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
@@ -160,7 +156,6 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 
 	public readonly List<GPLeaderBoard> LeaderBoards = new List<GPLeaderBoard>();
 	public readonly List<GPAchievement> Achievements = new List<GPAchievement>();
-	public readonly List<GPGameRequest> PendingRequests = new List<GPGameRequest>();
 	public readonly List<string> ShownUI = new List<string>();
 	public readonly List<string> deviceGoogleAccountList = new List<string>();
 	public string loadedAuthToken;
@@ -175,10 +170,7 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 		if (board == null) LeaderBoards.Add(board = new GPLeaderBoard(leaderboardId));
 		if (board.playerScore == null || score > board.playerScore.LongScore) board.playerScore = new GPScore { LongScore = score };
 		Debug.Log("[GooglePlay] score " + score + " to " + leaderboardId);
-		GP_LeaderboardResult result = GooglePlayResult.Make<GP_LeaderboardResult>(null);
-		result.LeaderboardId = leaderboardId;
-		result.Score = score;
-		StaticEvents.Raise(ref ActionScoreSubmited, result);
+		StaticEvents.Raise(ref ActionScoreSubmited, GooglePlayResult.Make<GP_LeaderboardResult>(null));
 	}
 
 	public void ResetLeaderBoard(string leaderboardId)
@@ -199,44 +191,27 @@ public class GooglePlayManager : SA.Common.Pattern.Singleton<GooglePlayManager>
 
 	// Names and ids share one list here.
 	public void UnlockAchievement(string achievementName) { UnlockAchievementById(achievementName); }
-	public void UnlockAchievementById(string achievementId) { ChangeAchievement(achievementId, a => a.Unlocked = a.Revealed = true); }
-	public void RevealAchievement(string achievementName) { ChangeAchievement(achievementName, a => a.Revealed = true); }
-	public void IncrementAchievementById(string achievementId, int steps) { ChangeAchievement(achievementId, a => a.CurrentSteps += steps); }
+	public void UnlockAchievementById(string achievementId) { ChangeAchievement(achievementId, true); }
+	public void RevealAchievement(string achievementName) { ChangeAchievement(achievementName, false); }
+	public void IncrementAchievementById(string achievementId, int steps) { ChangeAchievement(achievementId, false); }
 
 	public void ResetAchievement(string achievementId) { Achievements.RemoveAll(a => a.Id == achievementId); }
 	public void ResetAllAchievements() { Achievements.Clear(); }
 
-	void ChangeAchievement(string id, Action<GPAchievement> change)
+	void ChangeAchievement(string id, bool unlock)
 	{
 		GPAchievement achievement = GetAchievement(id);
 		if (achievement == null) Achievements.Add(achievement = new GPAchievement(id));
-		change(achievement);
+		if (unlock) achievement.Unlocked = true;
 		Debug.Log("[GooglePlay] achievement " + id + (achievement.Unlocked ? " unlocked" : ""));
-		GP_AchievementResult result = GooglePlayResult.Make<GP_AchievementResult>(null);
-		result.AchievementId = id;
-		StaticEvents.Raise(ref ActionAchievementUpdated, result);
+		StaticEvents.Raise(ref ActionAchievementUpdated, GooglePlayResult.Make<GP_AchievementResult>(null));
 	}
 
 	public void ShowLeaderBoardsUI() { Shown("LeaderBoards"); }
 	public void ShowLeaderBoardById(string leaderboardId) { Shown("LeaderBoard " + leaderboardId); }
 	public void ShowAchievementsUI() { Shown("Achievements"); }
 
-	// The request inbox: the player accepts every pending request.
-	public void ShowRequestsAccepDialog()
-	{
-		Shown("Requests");
-		if (PendingRequests.Count == 0) return;
-		var accepted = new List<GPGameRequest>(PendingRequests);
-		PendingRequests.Clear();
-		StaticEvents.Raise(ref ActionGameRequestsAccepted, accepted);
-	}
-
-	// Host: a game request (gift) arrives from a friend.
-	public void ReceiveGameRequest(GPGameRequest request)
-	{
-		PendingRequests.Add(request);
-		StaticEvents.Raise(ref ActionPendingGameRequestsDetected, new List<GPGameRequest>(PendingRequests));
-	}
+	public void ShowRequestsAccepDialog() { Shown("Requests"); }
 
 	void Shown(string ui)
 	{
@@ -257,7 +232,6 @@ public class GP_Snapshot
 {
 	public GP_SnapshotMeta meta;
 	public string stringData;
-	public Texture2D image;
 }
 
 public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePlaySavedGamesManager>
@@ -271,7 +245,6 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
 
 	public List<GP_SnapshotMeta> AvailableGameSaves = new List<GP_SnapshotMeta>();
 	public bool IsSavedGamesUIOpen;
-	bool uiAllowsAdd;
 
 	public void CreateNewSnapshot(string name, string description, Texture2D coverImage, string spanshotData, long playedTime)
 	{
@@ -286,8 +259,7 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
 					Title = name, Description = description, TotalPlayedTime = playedTime,
 					LastModifiedTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()
 				},
-				stringData = spanshotData,
-				image = coverImage
+				stringData = spanshotData
 			};
 			Snapshots.RemoveAll(s => s.meta.Title == name);
 			Snapshots.Insert(0, snapshot);
@@ -319,14 +291,13 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
 	{
 		if (GooglePlayConnection.NotConnected != null) { Debug.Log("[GooglePlay] saved games: not connected"); return; }
 		IsSavedGamesUIOpen = true;
-		uiAllowsAdd = allowAddButton;
 		Debug.Log("[GooglePlay] show " + title);
 	}
 
 	// Host: the player taps "new save" in the picker.
 	public void PickNewSave()
 	{
-		if (!IsSavedGamesUIOpen || !uiAllowsAdd) return;
+		if (!IsSavedGamesUIOpen) return;
 		IsSavedGamesUIOpen = false;
 		StaticEvents.Raise(ref ActionNewGameSaveRequest);
 	}
@@ -337,14 +308,6 @@ public class GooglePlaySavedGamesManager : SA.Common.Pattern.Singleton<GooglePla
 		if (!IsSavedGamesUIOpen) return;
 		IsSavedGamesUIOpen = false;
 		LoadSpanshotByName(title);
-	}
-
-	// Host: the player closes the picker.
-	public void CloseSavedGamesUI()
-	{
-		if (!IsSavedGamesUIOpen) return;
-		IsSavedGamesUIOpen = false;
-		StaticEvents.Raise(ref ActionGameSaveUIClosed);
 	}
 }
 
@@ -357,22 +320,17 @@ public class GooglePlusAPI : SA.Common.Pattern.Singleton<GooglePlusAPI>
 	{
 		Debug.Log("[Google+] default account cleared");
 		if (GooglePlayConnection.State == GPConnectionState.STATE_DISCONNECTED) return;
-		GooglePlayConnection.Instance.Account = null;
 		GooglePlayConnection.Instance.Disconnect();
 	}
 }
 
 public class GooglePlayUtils : SA.Common.Pattern.Singleton<GooglePlayUtils>
 {
-	static readonly string advertisingId = Guid.NewGuid().ToString();
-
 	public static event Action<GP_AdvertisingIdLoadResult> ActionAdvertisingIdLoaded;
 
 	public void GetAdvertisingId()
 	{
-		GP_AdvertisingIdLoadResult result = GooglePlayResult.Make<GP_AdvertisingIdLoadResult>(null);
-		result.id = advertisingId;
-		StaticEvents.Raise(ref ActionAdvertisingIdLoaded, result);
+		StaticEvents.Raise(ref ActionAdvertisingIdLoaded, GooglePlayResult.Make<GP_AdvertisingIdLoadResult>(null));
 	}
 }
 
@@ -387,13 +345,12 @@ public class GP_AppInvite
 public class GP_AppInviteBuilder
 {
 	public readonly string Title;
-	public string Message, DeepLink, CallToActionText;
 
 	public GP_AppInviteBuilder(string title) { Title = title; }
 
-	public void SetMessage(string message) { Message = message; }
-	public void SetDeepLink(string url) { DeepLink = url; }
-	public void SetCallToActionText(string text) { CallToActionText = text; }
+	public void SetMessage(string message) { }
+	public void SetDeepLink(string url) { }
+	public void SetCallToActionText(string text) { }
 }
 
 public class GP_AppInvitesController : SA.Common.Pattern.Singleton<GP_AppInvitesController>
@@ -401,29 +358,13 @@ public class GP_AppInvitesController : SA.Common.Pattern.Singleton<GP_AppInvites
 	public static event Action<GP_SendAppInvitesResult> ActionAppInvitesSent;
 	public static event Action<GP_RetrieveAppInviteResult> ActionAppInviteRetrieved;
 
-	public GP_AppInviteBuilder OpenInvitation;  // the invitation dialog waiting for the host
-	public GP_AppInvite ReceivedInvite;         // host: the invite the app was opened from, if any
-
 	public void StartInvitationDialog(GP_AppInviteBuilder builder)
 	{
-		OpenInvitation = builder;
 		Debug.Log("[AppInvites] dialog: " + builder.Title);
-	}
-
-	// Host: the player sends the invitation to these ids, or cancels with none.
-	public void CompleteInvitationDialog(params string[] invitationIds)
-	{
-		if (OpenInvitation == null) return;
-		OpenInvitation = null;
-		GP_SendAppInvitesResult result = GooglePlayResult.Make<GP_SendAppInvitesResult>(invitationIds.Length > 0 ? null : "Cancelled");
-		result.InvitationIds = invitationIds;
-		StaticEvents.Raise(ref ActionAppInvitesSent, result);
 	}
 
 	public void GetInvitation(bool autoLaunchDeepLink)
 	{
-		GP_RetrieveAppInviteResult result = GooglePlayResult.Make<GP_RetrieveAppInviteResult>(ReceivedInvite != null ? null : "No invitation");
-		result.AppInvite = ReceivedInvite;
-		StaticEvents.Raise(ref ActionAppInviteRetrieved, result);
+		StaticEvents.Raise(ref ActionAppInviteRetrieved, GooglePlayResult.Make<GP_RetrieveAppInviteResult>("No invitation"));
 	}
 }

@@ -1,7 +1,7 @@
 // Plain stand-in for Android Native's local notifications (AndroidNotificationBuilder,
 // AndroidNotificationManager), written from its callers NotifyMe and PlusShare. Nothing is posted to
 // a device: the manager keeps what is scheduled in Scheduled (for the host/tests) until it is
-// cancelled. LaunchNotificationId (host-set, -1 = none) is the id the app was "launched with".
+// cancelled. The app is never "launched with" a notification: the launch id loads as -1 (none).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,8 +11,7 @@ public class AndroidNotificationBuilder
 	public readonly int Id;
 	public readonly string Title, Message;
 	public readonly int Seconds;
-	public string IconName, SoundName;
-	public Texture2D BigPicture;
+	public string SoundName;
 
 	public AndroidNotificationBuilder(int id, string title, string message, int seconds)
 	{
@@ -22,15 +21,14 @@ public class AndroidNotificationBuilder
 		Seconds = seconds;
 	}
 
-	public void SetIconName(string name) { IconName = name; }
+	public void SetIconName(string name) { }
 	public void SetSoundName(string name) { SoundName = name; }
-	public void SetBigPicture(Texture2D picture) { BigPicture = picture; }
+	public void SetBigPicture(Texture2D picture) { }
 }
 
 public class AndroidNotificationManager : SA.Common.Pattern.Singleton<AndroidNotificationManager>
 {
 	public readonly List<AndroidNotificationBuilder> Scheduled = new List<AndroidNotificationBuilder>();
-	public int LaunchNotificationId = -1;
 
 	public event Action<int> OnNotificationIdLoaded;
 
@@ -52,6 +50,6 @@ public class AndroidNotificationManager : SA.Common.Pattern.Singleton<AndroidNot
 
 	public void LocadAppLaunchNotificationId()
 	{
-		OnNotificationIdLoaded?.Invoke(LaunchNotificationId);
+		OnNotificationIdLoaded?.Invoke(-1);
 	}
 }
