@@ -49,17 +49,18 @@ namespace ControlFreak2
 		}
 	}
 
-	public class TouchButton : Behaviour
+	// What a touch button and a touch joystick share: a finger is down on it or not.
+	public class TouchControl : Behaviour
 	{
 		bool pressed;
 
-		// True while pressed; a disabled or inactive button is never pressed.
+		// True while pressed; a disabled or inactive control is never pressed.
 		public bool Pressed()
 		{
 			return pressed && isActiveAndEnabled;
 		}
 
-		// Host: a finger goes down on the button (ignored while it is disabled or inactive).
+		// Host: a finger goes down on the control (ignored while it is disabled or inactive).
 		public void Press()
 		{
 			if (isActiveAndEnabled) pressed = true;
@@ -72,25 +73,7 @@ namespace ControlFreak2
 		}
 	}
 
-	public class TouchJoystick : Behaviour
-	{
-		bool pressed;
+	public class TouchButton : TouchControl { }
 
-		public bool Pressed()
-		{
-			return pressed && isActiveAndEnabled;
-		}
-
-		// Host: a finger goes down on the joystick (ignored while it is disabled or inactive).
-		public void Press()
-		{
-			if (isActiveAndEnabled) pressed = true;
-		}
-
-		// Host: the finger is lifted.
-		public void Release()
-		{
-			pressed = false;
-		}
-	}
+	public class TouchJoystick : TouchControl { }
 }
