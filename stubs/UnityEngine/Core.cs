@@ -533,6 +533,7 @@ namespace UnityEngine
 			Random.InitState(1);
 			ControlFreak2.CF2Input.Clear();
 			PathologicalGames.PoolManager.Pools.Clear();
+			QualitySettings.SetQualityLevel(0, true);
 			I2.Loc.LocalizationManager.CurrentLanguage = "English";
 			SystemInfo.hostMemorySize = 0;
 		}
