@@ -79,7 +79,7 @@ namespace UnityEngine
 		{
 			if (v == null) return null;
 			if (map.TryGetValue(v, out object m)) return m;
-			if (v is Array a && (a.GetType().GetElementType().IsSubclassOf(typeof(Object)) || a.GetType().GetElementType() == typeof(Object)))
+			if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
 			{
 				Array r = (Array)a.Clone();
 				for (int i = 0; i < r.Length; i++) r.SetValue(Remap(a.GetValue(i), map), i);
@@ -221,7 +221,6 @@ namespace UnityEngine
 			Host.pending.Remove(copy);
 			map[this] = copy;
 			copy.tag = tag; copy.layer = layer; copy.activeSelfFlag = activeSelfFlag;
-			copy.transform.CopyLocal(transform);
 			map[transform] = copy.transform;
 			foreach (Component c in components)
 			{

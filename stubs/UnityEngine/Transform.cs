@@ -38,10 +38,6 @@ namespace UnityEngine
 			}
 			else if (p != null && p.gameObject.woken && !gameObject.woken) gameObject.Wake();
 		}
-		internal void CopyLocal(Transform t)
-		{
-			localPosition = t.localPosition; localRotation = t.localRotation; localScale = t.localScale;
-		}
 
 		public Vector3 lossyScale
 		{
