@@ -61,6 +61,26 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
+	public void TouchAndGetCarDrivesTheCarAgainAfterExit()
+	{
+		Cars();
+		Pre.AddComponent<Car_Enter>();
+		var parked = Spawn(); Hc(parked).Car_Hlth = 70; Pc.CarEnter_Btn.SetActive(false);
+		var body = P.AddComponent<CapsuleCollider>();
+		parked.SendMessage("OnTriggerEnter", body);
+		True(Pc.CarEnter_Btn.activeSelf);
+		parked.SendMessage("OnTriggerExit", body);
+		Btn("GetCar"); Btn("GetCar", false);
+		True(parked.gameObject.activeSelf && P.activeSelf && !Pc.CarEnter_Btn.activeSelf);
+		parked.SendMessage("OnTriggerEnter", body); Btn("GetCar"); Btn("GetCar", false);
+		var car = Pc.Currnt_Car;
+		True(car != parked && car.CompareTag("Player") && Hc(car).Car_Hlth == 70 && !parked.gameObject.activeSelf && !Pc.CarEnter_Btn.activeSelf && !P.activeSelf);
+		Host.Run(0.6f); Out.CarExit_Btn();
+		car.SendMessage("OnTriggerEnter", body); Btn("GetCar");
+		True(Pc.Currnt_Car != car && Pc.Currnt_Car.CompareTag("Player") && !car.gameObject.activeSelf && !P.activeSelf);
+	}
+
+	[Fact]
 	public void ReEnteringACarKeepsItsHealth()
 	{
 		Cars();
