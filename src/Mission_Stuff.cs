@@ -297,8 +297,13 @@ public class Mission_Stuff : MonoBehaviour
         {
             Destroy(Curnt_Misn);
         }
-        // Flags a restart and clears the kill count for the next attempt.
+        // Flags a restart and clears the active-mission flags, as Missions_Chats.CancelMission
+        // does, and the kill count for the next attempt.
         Activating_Mission.RestartMission = true;
+        for (int a = 0; a < dataArray.Length; a++)
+        {
+            Activating_Mission.M[a] = false;
+        }
         TrrorKillCnt = 0;
     }
 

@@ -73,11 +73,12 @@ public class Missions_Chats : MonoBehaviour {
 	
 	/// <summary>
 	/// Restores normal time scale and re-enables the overlay canvas component that Calling_Strt
-	/// disabled.
+	/// disabled. Each attempt counts its rescued citizens from 0.
 	/// </summary>
 	public void Citizen_Go(){
 		Time.timeScale=1;
 		Can_Go=true;
+		Safe_Civic=0;
 		CanVas_OverLap.Instance.Cf_CanVsObj.enabled=true;
 	}
 	

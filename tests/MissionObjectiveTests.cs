@@ -62,6 +62,23 @@ public class MissionObjectiveTests : MissionWorld
 	}
 
 	[Fact]
+	public void RetryOf10NeedsFourNewRescues()
+	{
+		World(); Enter("M5"); MS.StartMission(10);
+		Citizen(0); Citizen(1);
+		Missions_Chats.Instance.Citizen_Go();
+		Host.Run(2.5f);
+		Citizen(2).SendMessage("OnTriggerEnter", Col("Blt"));
+		Enter("M5"); MS.StartMission(10);
+		var cs = Enumerable.Range(0, 3).Select(Citizen).ToArray();
+		Missions_Chats.Instance.Citizen_Go();
+		Host.Run(2.5f);
+		Assert.True(!Won && cs.All(c => c == null));
+		Citizen(3); Host.Run(2.5f);
+		Assert.True(Won);
+	}
+
+	[Fact]
 	public void ShotCitizenFails()
 	{
 		World(); MS.StartMission(10);

@@ -27,6 +27,20 @@ public class MissionOfferTests : MissionWorld
 	}
 
 	[Fact]
+	public void AfterAFailureTheNextZonePlaysItsOwnMission()
+	{
+		World();
+		PlayerPrefs.SetInt("M5", 1);
+		Enter("M5"); Host.Run(8);
+		while (!Mission_Stuff.misn_running) Next();
+		Assert.Equal(10, ResetVars.Instance.My_No);
+		MS.MissionFailed();
+		Enter("M8"); Host.Run(8);
+		while (!Mission_Stuff.misn_running) Next();
+		Assert.Equal(15, ResetVars.Instance.My_No);
+	}
+
+	[Fact]
 	public void ZoneRules()
 	{
 		PlayerPrefs.SetInt("M5", 3); PlayerPrefs.SetInt("LevelSkills", 7);
