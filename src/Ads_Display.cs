@@ -47,6 +47,9 @@ public class Ads_Display : MonoBehaviour
         else
         {
             instance = this;
+            // The offers of an earlier scene went with its panels, so each flag starts at 0
+            // again; the paid counts stay.
+            Stamina = Health = Car_Health = Time_Add = Inc_Extra_Money = Free_Gun = 0;
         }
     }
 

@@ -22,6 +22,7 @@ public class Player_HealthManager : MonoBehaviour
     void Start()
     {
         Regen_Speed = PlayerPrefs.GetInt("HlthRegenSpeed");
+        Player_Kill = false;
         // Starting health comes straight from ExtraHlth; if that key is unset, health starts at 0
         // and the death path runs.
         Player_Hlth.m_CurrentHealth = PlayerPrefs.GetInt("ExtraHlth");
@@ -59,8 +60,7 @@ public class Player_HealthManager : MonoBehaviour
             Player_HealthRegeneration();
         }
 
-        // Player_Kill is static and never reset here, so later deaths in the same process skip
-        // this block.
+        // Player_Kill is static; Start sets it back, so each play area runs this block once.
         if (Player_Hlth.CurrentHealth <= 0 && Player_Kill == false)
         {
             Player_Kill = true;

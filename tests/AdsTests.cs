@@ -150,6 +150,30 @@ public class AdsTests : Scene
 	}
 
 	[Fact]
+	public void PendingOfferOpensAgainAfterReloadAndTimeVideoAddsTime()
+	{
+		Ads_Display d = null; Car_Health car = null;
+		void Play()
+		{
+			d = Add<Ads_Display>(); d.CarHealth_Panel = Obj("CP", null, false); d.Time_Panel = Obj("TP", null, false);
+			var carGo = Obj("Car"); carGo.tag = "Player";
+			car = Add<Car_Health>("Body", carGo); car.MyParent = carGo; car.SmokeParticle = Obj("Smoke", null, false);
+			Host.Frame();
+		}
+		Play(); car.Car_Hlth = 10; Host.Frame();
+		Assert.True(d.CarHealth_Panel.activeSelf);
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Game");
+		Play();
+		var ms = Add<Mission_Stuff>(); ms.Money_Paisa = Add<Text>(); ms.time = 30;
+		var a = Ads();
+		d.Add_Time(); Ads_Display.Time_Add = -1;
+		a.Show_R();
+		Assert.Equal(80f, ms.time);
+		car.Car_Hlth = 10; Host.Frame();
+		Assert.True(d.CarHealth_Panel.activeSelf);
+	}
+
+	[Fact]
 	public void WithoutVideoShowRLoadsAndShowsNoInternetWhileShowROnlyStaysSilent()
 	{
 		var a = Add<GoogleMobileAdsDemoScript>();

@@ -79,7 +79,7 @@ public class HealthTests : PlayerRig
 	}
 
 	[Fact]
-	public void DeathSoundAlertPauseThenRestart()
+	public void EachDeathSoundsAlertsPausesAndRestarts()
 	{
 		Build(0);
 		Host.Run(0.1f);
@@ -90,6 +90,11 @@ public class HealthTests : PlayerRig
 		True(Alert.activeSelf && Time.timeScale == 0 && !CanVas_OverLap.Instance.Cf_CanVsObj.enabled);
 		Host.Run(3);
 		NotEqual("Loading", SceneName());
+		NextScene.Instance.ResumeGame(); Host.Run(0.5f);
+		Equal("Loading", SceneName());
+		SceneManager.LoadScene("Game");
+		Build(0); Host.Run(1.1f);
+		True(Alert.activeSelf);
 		NextScene.Instance.ResumeGame(); Host.Run(0.5f);
 		Equal("Loading", SceneName());
 	}
