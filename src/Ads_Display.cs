@@ -74,6 +74,16 @@ public class Ads_Display : MonoBehaviour
     }
 
     /// <summary>
+    /// The extra-money button: arms the reward and plays a video; the money is paid when the video
+    /// completes.
+    /// </summary>
+    public void Get_Extra_Money()
+    {
+        GoogleMobileAdsDemoScript.Instance.ResetMoneyTimer();
+        GoogleMobileAdsDemoScript.Instance.Show_R();
+    }
+
+    /// <summary>
     /// Codes as GoogleMobileAdsDemoScript sends them: 1 stamina, 2 health, 3 car health, 4 time.
     /// The extra money (5) and free gun (6) rewards have no panel here.
     /// </summary>

@@ -276,7 +276,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		Time.timeScale=1;
 	
 	}
-	void ResetMoneyTimer(){
+	public void ResetMoneyTimer(){
 		
 		// -1 arms the extra-money reward for the next completed video.
 		Ads_Display.Inc_Extra_Money=-1;

@@ -36,6 +36,17 @@ public class SelectedGun : MonoBehaviour
     }
 
     /// <summary>
+    /// A gun's free-gun button, with the gun's number: arms the free-gun reward for that gun and
+    /// plays a video; the gun is given when the video completes.
+    /// </summary>
+    public void Get_Free_Gun(int no)
+    {
+        Gun_No = no;
+        Ads_Display.Free_Gun = -1;
+        GoogleMobileAdsDemoScript.Instance.Show_R();
+    }
+
+    /// <summary>
     /// Gives the selected gun for free: -1 under its key marks it owned.
     /// </summary>
     public void FreePurchase()

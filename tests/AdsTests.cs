@@ -106,14 +106,12 @@ public class AdsTests : Scene
 		var carGo = Obj("Car"); carGo.tag = "Player";
 		var car = Add<Car_Health>("Body", carGo);
 		car.MyParent = carGo; car.SmokeParticle = Obj("Smoke", null, false);
-		Add<SelectedGun>().Gun_No = 3;
+		var gun = Add<SelectedGun>();
 		var a = Ads();
 
 		st.Dec_Stamina(48);
 		PlayerPrefs.SetInt("BulletDamage", 85); car.SendMessage("Shoot_Gun");
 		ms.StartMission(1);
-		a.SendMessage("ResetMoneyTimer");
-		Ads_Display.Free_Gun = -1;
 		Host.Frame();
 		Assert.True(d.Stamina_Panel.activeSelf && d.Health_Panel.activeSelf && d.CarHealth_Panel.activeSelf && d.Time_Panel.activeSelf);
 		Assert.True(car.SmokeParticle.activeSelf);
@@ -137,11 +135,11 @@ public class AdsTests : Scene
 		Assert.True(ms.time > 60);
 		Assert.False(d.Time_Panel.activeSelf);
 
-		Host.Frame(); a.Show_R();
+		Host.Frame(); d.Get_Extra_Money();
 		Assert.InRange(PlayerPrefs.GetInt("Money_Paisa"), 2000, 4999);
 		Assert.True(Extra_Sounds.Money_Added);
 
-		Host.Frame(); a.Show_R();
+		Host.Frame(); gun.Get_Free_Gun(3);
 		Assert.Equal(-1, PlayerPrefs.GetInt("Gun3"));
 		Assert.Equal(0, Ads_Display.Free_Gun);
 		Host.Frame();
