@@ -37,6 +37,8 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 
 	public Texture2D Icon;
 
+	public Save_OnCloud Save_Cloud;
+
 	private bool loadedSavedGame;
 
 	int score = 100;
@@ -503,8 +505,8 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			CloudVariables.XP = int.Parse(deserialized.Values.ElementAt(0).ToString());
 			CloudVariables.Coins = int.Parse(deserialized.Values.ElementAt(1).ToString());
 			CloudVariables.Total_KM = int.Parse(deserialized.Values.ElementAt(2).ToString());
-			// Total_Seconds is the only fractional field. It is saved as a float and parsed back
-			// as one, while every other field is parsed as an int.
+			// Total_Seconds, StaminaIncSpeed_F and AttackSpeed_F are the fractional fields. They are
+			// saved as floats and parsed back as floats, while every other field is parsed as an int.
 			CloudVariables.Total_Seconds =  float.Parse(deserialized.Values.ElementAt(3).ToString());
 			CloudVariables.Level = int.Parse(deserialized.Values.ElementAt(4).ToString());
 			CloudVariables.City_1_Level = int.Parse(deserialized.Values.ElementAt(5).ToString());
@@ -518,6 +520,33 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			CloudVariables.Car_3_Status = int.Parse(deserialized.Values.ElementAt(13).ToString());
 			CloudVariables.Car_4_Status = int.Parse(deserialized.Values.ElementAt(14).ToString());
 			CloudVariables.Car_5_Status = int.Parse(deserialized.Values.ElementAt(15).ToString());
+			CloudVariables.ExtraHlth_F = int.Parse(deserialized.Values.ElementAt(16).ToString());
+			CloudVariables.HlthRegenSpeed_F = int.Parse(deserialized.Values.ElementAt(17).ToString());
+			CloudVariables.StaminaIncSpeed_F = float.Parse(deserialized.Values.ElementAt(18).ToString());
+			CloudVariables.WeaponPower_F = int.Parse(deserialized.Values.ElementAt(19).ToString());
+			CloudVariables.AttackSpeed_F = float.Parse(deserialized.Values.ElementAt(20).ToString());
+			CloudVariables.PunchDamageAmnt_F = int.Parse(deserialized.Values.ElementAt(21).ToString());
+			CloudVariables.CarSpeed_F = int.Parse(deserialized.Values.ElementAt(22).ToString());
+			CloudVariables.CarTorque_F = int.Parse(deserialized.Values.ElementAt(23).ToString());
+			CloudVariables.Gun1_F = int.Parse(deserialized.Values.ElementAt(24).ToString());
+			CloudVariables.Gun2_F = int.Parse(deserialized.Values.ElementAt(25).ToString());
+			CloudVariables.Gun3_F = int.Parse(deserialized.Values.ElementAt(26).ToString());
+			CloudVariables.Gun4_F = int.Parse(deserialized.Values.ElementAt(27).ToString());
+			CloudVariables.Gun5_F = int.Parse(deserialized.Values.ElementAt(28).ToString());
+			CloudVariables.Gun6_F = int.Parse(deserialized.Values.ElementAt(29).ToString());
+			CloudVariables.Money_Paisa_F = int.Parse(deserialized.Values.ElementAt(30).ToString());
+			CloudVariables.LevelSkills_F = int.Parse(deserialized.Values.ElementAt(31).ToString());
+			CloudVariables.M1 = int.Parse(deserialized.Values.ElementAt(32).ToString());
+			CloudVariables.M2 = int.Parse(deserialized.Values.ElementAt(33).ToString());
+			CloudVariables.M3 = int.Parse(deserialized.Values.ElementAt(34).ToString());
+			CloudVariables.M4 = int.Parse(deserialized.Values.ElementAt(35).ToString());
+			CloudVariables.M5 = int.Parse(deserialized.Values.ElementAt(36).ToString());
+			CloudVariables.M6 = int.Parse(deserialized.Values.ElementAt(37).ToString());
+			CloudVariables.M7 = int.Parse(deserialized.Values.ElementAt(38).ToString());
+			CloudVariables.M8 = int.Parse(deserialized.Values.ElementAt(39).ToString());
+			CloudVariables.M9 = int.Parse(deserialized.Values.ElementAt(40).ToString());
+			CloudVariables.M10 = int.Parse(deserialized.Values.ElementAt(41).ToString());
+			CloudVariables.Final_Level_1_20 = int.Parse(deserialized.Values.ElementAt(42).ToString());
 
 			// Cloud values overwrite the local PlayerPrefs totals, so progress on this device is
 			// replaced by the loaded save.
@@ -537,6 +566,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			PlayerPrefs.SetInt("Car_2Lock", CloudVariables.Car_3_Status);
 			PlayerPrefs.SetInt("Car_3Lock", CloudVariables.Car_4_Status);
 			PlayerPrefs.SetInt("Car_4Lock", CloudVariables.Car_5_Status);
+			Save_Cloud.ReloadData();
 			
 			loadedSavedGame = false;
 			GameLoaded.SetActive (true);
@@ -575,10 +605,13 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 		string currentSaveName = "SchoolDriving" + Random.Range(1,281).ToString();
 		string description = "SchoolDriving data at: " + System.DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
 		
+		// The game's own progress is copied from PlayerPrefs into CloudVariables first.
+		Save_Cloud.Save_Data();
+
 		Dictionary<string, object> JsonData = new Dictionary<string, object> ();
 
 		// The insertion order of these keys is the layout that ActionGameSaveLoaded reads back by
-		// index 0 to 15. Keep both lists in the same order.
+		// index 0 to 42. Keep both lists in the same order.
 		JsonData.Add ("XP", CloudVariables.XP);
 		JsonData.Add ("Coins", CloudVariables.Coins);
 		JsonData.Add ("Total_KM", CloudVariables.Total_KM);
@@ -595,6 +628,34 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 		JsonData.Add ("Car_3_Status", CloudVariables.Car_3_Status);
 		JsonData.Add ("Car_4_Status", CloudVariables.Car_4_Status);
 		JsonData.Add ("Car_5_Status", CloudVariables.Car_5_Status);
+		// Save_OnCloud.Save_Data's fields, in its order, from index 16 on.
+		JsonData.Add ("ExtraHlth_F", CloudVariables.ExtraHlth_F);
+		JsonData.Add ("HlthRegenSpeed_F", CloudVariables.HlthRegenSpeed_F);
+		JsonData.Add ("StaminaIncSpeed_F", CloudVariables.StaminaIncSpeed_F);
+		JsonData.Add ("WeaponPower_F", CloudVariables.WeaponPower_F);
+		JsonData.Add ("AttackSpeed_F", CloudVariables.AttackSpeed_F);
+		JsonData.Add ("PunchDamageAmnt_F", CloudVariables.PunchDamageAmnt_F);
+		JsonData.Add ("CarSpeed_F", CloudVariables.CarSpeed_F);
+		JsonData.Add ("CarTorque_F", CloudVariables.CarTorque_F);
+		JsonData.Add ("Gun1_F", CloudVariables.Gun1_F);
+		JsonData.Add ("Gun2_F", CloudVariables.Gun2_F);
+		JsonData.Add ("Gun3_F", CloudVariables.Gun3_F);
+		JsonData.Add ("Gun4_F", CloudVariables.Gun4_F);
+		JsonData.Add ("Gun5_F", CloudVariables.Gun5_F);
+		JsonData.Add ("Gun6_F", CloudVariables.Gun6_F);
+		JsonData.Add ("Money_Paisa_F", CloudVariables.Money_Paisa_F);
+		JsonData.Add ("LevelSkills_F", CloudVariables.LevelSkills_F);
+		JsonData.Add ("M1", CloudVariables.M1);
+		JsonData.Add ("M2", CloudVariables.M2);
+		JsonData.Add ("M3", CloudVariables.M3);
+		JsonData.Add ("M4", CloudVariables.M4);
+		JsonData.Add ("M5", CloudVariables.M5);
+		JsonData.Add ("M6", CloudVariables.M6);
+		JsonData.Add ("M7", CloudVariables.M7);
+		JsonData.Add ("M8", CloudVariables.M8);
+		JsonData.Add ("M9", CloudVariables.M9);
+		JsonData.Add ("M10", CloudVariables.M10);
+		JsonData.Add ("Final_Level_1_20", CloudVariables.Final_Level_1_20);
 
 		string data = ANMiniJSON.Json.Serialize (JsonData);
 

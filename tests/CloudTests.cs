@@ -28,6 +28,7 @@ public class CloudTests : Scene
 		var p = Add<PlayServiceExample_1>();
 		p.GameSaved = Obj("Saved", null, false); p.GameLoaded = Obj("Loaded", null, false);
 		p.No_Connected = Obj("NoCon", null, false); p.Loading = Obj("Loading", null, false); p.Round = Obj("Round", null, false);
+		p.Save_Cloud = Add<Save_OnCloud>();
 		Host.Frame(); Host.Frame();
 		return p;
 	}
@@ -115,6 +116,17 @@ public class CloudTests : Scene
 		Assert.Equal((70000, 3599.5f, 1), (CloudVariables.XP, CloudVariables.Total_Seconds, CloudVariables.Car_5_Status));
 		Assert.Equal((70000, 3599.5f, 1), (GetInt("Total_XP"), GetFloat("Total_HR"), GetInt("Car_4Lock")));
 		Assert.True(p.GameLoaded.activeSelf);
+	}
+
+	[Fact]
+	public void PlayServicesBringTheGameProgressBackOnAFreshDevice()
+	{
+		SetInt("Money_Paisa", 3456); SetInt("M3", 1); SetInt("Final_Level_1_20", 4); SetFloat("AttackSpeed", 1.25f);
+		Play().ShowSavedGamesUI(); Saves.PickNewSave(); Host.Frame();
+		Host.Reset();
+		CloudVariables.Money_Paisa_F = CloudVariables.M3 = CloudVariables.Final_Level_1_20 = 0; CloudVariables.AttackSpeed_F = 0;
+		Play().ShowSavedGamesUI(); Saves.PickSave(GooglePlaySavedGamesManager.Snapshots[0].meta.Title);
+		Assert.Equal((3456, 1, 4, 1.25f), (GetInt("Money_Paisa"), GetInt("M3"), GetInt("Final_Level_1_20"), GetFloat("AttackSpeed")));
 	}
 
 	[Fact]
