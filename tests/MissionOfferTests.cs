@@ -32,11 +32,11 @@ public class MissionOfferTests : MissionWorld
 		World();
 		PlayerPrefs.SetInt("M5", 1);
 		Enter("M5"); Host.Run(8);
-		while (!Mission_Stuff.misn_running) Next();
+		for (int i = 0; i < 6 && !Mission_Stuff.misn_running; i++) Next();
 		Assert.Equal(10, ResetVars.Instance.My_No);
 		MS.MissionFailed();
 		Enter("M8"); Host.Run(8);
-		while (!Mission_Stuff.misn_running) Next();
+		for (int i = 0; i < 6 && !Mission_Stuff.misn_running; i++) Next();
 		Assert.Equal(15, ResetVars.Instance.My_No);
 	}
 
