@@ -16,14 +16,14 @@ public class Car_Health : MonoBehaviour
     void OnEnable()
     {
         Car_Hlth = 100;
+        SmokeParticle.SetActive(false);
     }
 
 	// Update is called once per frame
 	void Update ()
     {
-        // The repair flag is static, and the first Car_Health to read it clears it, so one flag
-        // heals one car.
-        if(GoogleMobileAdsDemoScript.CarRepaired)
+        // The repair flag is static, and the player's car clears it when it heals.
+        if(GoogleMobileAdsDemoScript.CarRepaired && MyParent.tag.Equals("Player"))
         {
             Car_Hlth = 100;
             SmokeParticle.SetActive(false);

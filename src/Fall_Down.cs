@@ -85,13 +85,12 @@ public class Fall_Down : MonoBehaviour
             VnByVn = true;
         }
 
-        // Runs after the glide offsets, so with a gun out, or without one, these positions
-        // overwrite them every frame.
-        if (Active_Gun.Instance.Gun_Active == true)
+        // Outside the glide, the anchor follows the gun: forward with a gun out, back without one.
+        if (Active_Gun.Instance.Gun_Active == true && RunAutomatic == false)
         {
             EmptyObj.localPosition = new Vector3(0, 0.97f, +0.4f);
         }
-        if (Active_Gun.Instance.Gun_Active == false)
+        if (Active_Gun.Instance.Gun_Active == false && RunAutomatic == false)
         {
             EmptyObj.localPosition = new Vector3(0, 0.97f, -0.98f);
         }
@@ -108,7 +107,7 @@ public class Fall_Down : MonoBehaviour
         if (Physics.Raycast(DrawLine.position, fwd, out slow_hit, 100f) && slow_hit.distance > 22f && MyRgdc.Abilities[6].IsActive == false && Throw_Rope.allow_to_move == false && MyRgdc.Grounded == false && slow_hit.collider.gameObject.layer == 0)
         {
             // Called each physics step while the condition holds, so several StartFly coroutines
-            // can be queued before FlyPose is set.
+            // can be queued; one that ends after landing sets nothing.
             StartCoroutine("StartFly");
         }
 
@@ -175,7 +174,10 @@ public class Fall_Down : MonoBehaviour
     IEnumerator StartFly()
     {
         yield return new WaitForSeconds(1f);
-        SetAttributes();
+        if (MyRgdc.Grounded == false)
+        {
+            SetAttributes();
+        }
         StopCoroutine("StartFly");
     }
 

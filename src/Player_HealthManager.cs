@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using Opsive.ThirdPersonController;
 using UnityEngine.UI;
 
@@ -66,7 +67,7 @@ public class Player_HealthManager : MonoBehaviour
             Player_Kill = true;
             Extra_Sounds.Instance.PlayerKill_Sound();
             Invoke("AlertDisplay", 1f);
-            Invoke("RestartGame", 1.5f);
+            StartCoroutine("RestartGame");
         }
 
 
@@ -121,8 +122,10 @@ public class Player_HealthManager : MonoBehaviour
         }
     }
 
-    void RestartGame()
+    IEnumerator RestartGame()
     {
+        // Real time: AlertDisplay pauses the game at 1 s, and a scaled wait would never end.
+        yield return new WaitForSecondsRealtime(1.5f);
         NextScene.Instance.GoTo_PlayArea();
         CancelInvoke("RestartGame");
     }
@@ -131,8 +134,7 @@ public class Player_HealthManager : MonoBehaviour
     {
         CanVas_OverLap.Instance.Close_ExtraCnVs();
         YouWasted_Alert.SetActive(true);
-        // The game freezes here; WaitForSeconds-based Invoke timing at 1.5 s has already started
-        // and still runs against scaled time.
+        // The game freezes here; RestartGame waits in real time, so it still restarts at 1.5 s.
         Time.timeScale = 0;
         CancelInvoke("AlertDisplay");
     }

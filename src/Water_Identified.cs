@@ -19,7 +19,7 @@ public class Water_Identified : MonoBehaviour {
 		if(col.CompareTag("Player") && col.gameObject.layer == 5)
 		{
 			
-			col.GetComponentInParent<Rigidbody>().velocity.Set (0, 0, 0);
+			col.GetComponentInParent<Rigidbody>().velocity = Vector3.zero;
 
 			col.GetComponentInParent<Opsive.ThirdPersonController.RigidbodyCharacterController> ().Abilities [5].enabled = true;
 			col.GetComponentInParent<Opsive.ThirdPersonController.RigidbodyCharacterController> ().Abilities [1].enabled = false;

@@ -115,14 +115,14 @@ public class CarTests : PlayerRig
 	}
 
 	[Fact]
-	public void RepairRewardHealsOneCar()
+	public void RepairRewardHealsThePlayersCar()
 	{
 		Cars();
-		var a = Hc(Spawn()); var b = Hc(Spawn()); a.Car_Hlth = b.Car_Hlth = 10; Host.Frame();
-		True(a.SmokeParticle.activeSelf && !Ad.CarHealth_Panel.activeSelf);
+		var a = Hc(Spawn()); var b = Hc(Spawn()); a.Car_Hlth = b.Car_Hlth = 10; b.MyParent.tag = "Player"; Host.Frame();
+		True(b.SmokeParticle.activeSelf && Ad.CarHealth_Panel.activeSelf);
 		GoogleMobileAdsDemoScript.CarRepaired = true; Host.Frame();
-		Equal((100, 10), (a.Car_Hlth, b.Car_Hlth));
-		False(a.SmokeParticle.activeSelf || GoogleMobileAdsDemoScript.CarRepaired);
+		Equal((10, 100), (a.Car_Hlth, b.Car_Hlth));
+		False(b.SmokeParticle.activeSelf || GoogleMobileAdsDemoScript.CarRepaired);
 	}
 
 	[Fact]

@@ -36,6 +36,8 @@ public class GlideTests : PlayerRig
 		True(!F.SpeedMotion.activeSelf && C.Abilities[13].IsActive && cf.GetComponent<ControlFreak2.TouchButton>().enabled);
 		Host.Run(0.5f);
 		True(!C.Abilities[13].IsActive && cf.activeSelf);
+		Host.Run(0.6f);
+		Ended(); False(F.FlyPose);
 	}
 
 	[Fact]
@@ -123,15 +125,15 @@ public class GlideTests : PlayerRig
 	public void WaterSwitchesAbilities()
 	{
 		var w = Add<Water_Identified>();
-		var c = Add<RigidbodyCharacterController>(); c.gameObject.AddComponent<Rigidbody>();
+		var c = Add<RigidbodyCharacterController>(); var rb = c.gameObject.AddComponent<Rigidbody>();
 		var body = Col("Player", 5); body.transform.SetParent(c.transform);
 		var feet = Col("Player", 0); feet.transform.SetParent(c.transform);
 		Host.Frame();
-		c.Abilities[5].enabled = false;
+		c.Abilities[5].enabled = false; rb.velocity = Vector3.down;
 		w.SendMessage("OnTriggerStay", feet);
 		False(c.Abilities[5].enabled);
 		w.SendMessage("OnTriggerStay", body);
-		True(c.Abilities[5].enabled && !c.Abilities[1].enabled && !c.Abilities[0].enabled);
+		True(c.Abilities[5].enabled && !c.Abilities[1].enabled && !c.Abilities[0].enabled && rb.velocity == Vector3.zero);
 		c.Abilities[5].StartAbility(); w.SendMessage("OnTriggerExit", body);
 		False(c.Abilities[5].enabled || c.Abilities[5].IsActive);
 		True(c.Abilities[1].enabled && c.Abilities[0].enabled);

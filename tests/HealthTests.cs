@@ -88,14 +88,14 @@ public class HealthTests : PlayerRig
 		False(Alert.activeSelf);
 		Host.Frame();
 		True(Alert.activeSelf && Time.timeScale == 0 && !CanVas_OverLap.Instance.Cf_CanVsObj.enabled);
-		Host.Run(3);
+		Host.Run(0.46f);
 		NotEqual("Loading", SceneName());
-		NextScene.Instance.ResumeGame(); Host.Run(0.5f);
+		Host.Run(0.06f);
 		Equal("Loading", SceneName());
-		SceneManager.LoadScene("Game");
+		NextScene.Instance.ResumeGame(); SceneManager.LoadScene("Game");
 		Build(0); Host.Run(1.1f);
 		True(Alert.activeSelf);
-		NextScene.Instance.ResumeGame(); Host.Run(0.5f);
+		Host.Run(0.5f);
 		Equal("Loading", SceneName());
 	}
 

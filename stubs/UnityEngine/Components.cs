@@ -64,7 +64,7 @@ namespace UnityEngine
 
 	public partial class Rigidbody : Component
 	{
-		public Vector3 velocity = Vector3.zero;
+		public Vector3 velocity { get; set; } = Vector3.zero;
 		public float mass = 1f, drag;
 		public bool isKinematic;
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }

@@ -299,6 +299,7 @@ namespace UnityEngine
 			if (!more) { done = true; return false; }
 			waiting = routine.Current;
 			if (waiting is WaitForSeconds w) resumeAt = Time.time + w.seconds;
+			else if (waiting is WaitForSecondsRealtime r) resumeAt = Time.unscaledTime + r.seconds;
 			else if (waiting is IEnumerator inner) waiting = owner.StartCoroutine(inner);
 			return true;
 		}
@@ -307,6 +308,7 @@ namespace UnityEngine
 			if (waiting is WaitForEndOfFrame) return endOfFrame;
 			if (endOfFrame) return false;
 			if (waiting is WaitForSeconds) return Time.time + 1e-4f >= resumeAt;
+			if (waiting is WaitForSecondsRealtime) return Time.unscaledTime + 1e-4f >= resumeAt;
 			if (waiting is Coroutine c) return c.done;
 			if (waiting is AsyncOperation op) return op.isDone;
 			return true;
@@ -317,6 +319,11 @@ namespace UnityEngine
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+	public sealed class WaitForSecondsRealtime : YieldInstruction
+	{
+		internal float seconds;
+		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
@@ -453,6 +460,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
+			Time.unscaledTime += seconds;
 			foreach (MonoBehaviour m in Live().Where(m => m.enabled && !m.started).ToList())
 			{
 				m.started = true;
@@ -526,7 +534,7 @@ namespace UnityEngine
 			foreach (GameObject g in all.Concat(pending).ToList()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			all.Clear(); pending.Clear(); destroyQueue.Clear();
 			PlayerPrefs.DeleteAll();
-			Time.time = 0; Time.timeScale = 1; Time.frameCount = 0; Time.deltaTime = 0;
+			Time.time = 0; Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0; Time.deltaTime = 0;
 			Application.Reset();
 			SceneManagement.SceneManager.Reset();
 			Random.InitState(1);

@@ -27,6 +27,7 @@ namespace UnityEngine
 	public static partial class Time
 	{
 		public static float time { get; internal set; }
+		internal static float unscaledTime;
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get { return deltaTime > 0 ? deltaTime : 0.02f; } }
 		public static int frameCount { get; internal set; }
