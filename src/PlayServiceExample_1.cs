@@ -196,10 +196,11 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 		// The XP thresholds rise in order: 1500, 15000, 50000, 75000, 100000, 275000. A single
 		// call can unlock several at once. For example, 60000 XP unlocks the first three.
 		if (PlayerPrefs.GetInt (LEADERBOARD_NAME_1) >= 1500) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				// GetInt returns 0 for a missing key, so 0 means not yet unlocked and any other
-				// value marks it as done. The flag is written before the unlock call, so each
-				// achievement is requested at most once per install, whatever the call returns.
+				// value marks it as done. The flag is written only while connected, right before
+				// the unlock call; before the connection is up nothing is marked, and
+				// OnPlayerConnected asks again.
 				if (PlayerPrefs.GetInt ("1Achievement") == 0) {
 					PlayerPrefs.SetInt ("1Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_1);
@@ -208,7 +209,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 		}
 
 		if (PlayerPrefs.GetInt (LEADERBOARD_NAME_1) >= 15000) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				if (PlayerPrefs.GetInt ("2Achievement") == 0) {
 					PlayerPrefs.SetInt ("2Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_2);
@@ -216,7 +217,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			}
 		}
 		if (PlayerPrefs.GetInt (LEADERBOARD_NAME_1) >= 50000) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				if (PlayerPrefs.GetInt ("3Achievement") == 0) {
 					PlayerPrefs.SetInt ("3Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_3);
@@ -224,7 +225,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			}
 		}
 		if (PlayerPrefs.GetInt (LEADERBOARD_NAME_1) >= 75000) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				if (PlayerPrefs.GetInt ("4Achievement") == 0) {
 					PlayerPrefs.SetInt ("4Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_4);
@@ -232,7 +233,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			}
 		}
 		if (PlayerPrefs.GetInt (LEADERBOARD_NAME_1) >= 100000) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				if (PlayerPrefs.GetInt ("5Achievement") == 0) {
 					PlayerPrefs.SetInt ("5Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_5);
@@ -240,7 +241,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			}
 		}
 		if (PlayerPrefs.GetInt (LEADERBOARD_NAME_1) >= 275000) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				if (PlayerPrefs.GetInt ("6Achievement") == 0) {
 					PlayerPrefs.SetInt ("6Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_6);
@@ -250,7 +251,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 		// Distance is stored as a float and compared directly, so 319.9 km does not reach this and
 		// 320.0 does.
 		if (PlayerPrefs.GetFloat ("School_TotalKMSubmit") >= 320) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				if (PlayerPrefs.GetInt ("7Achievement") == 0) {
 					PlayerPrefs.SetInt ("7Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_7);
@@ -258,7 +259,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 			}
 		}
 		if (PlayerPrefs.GetInt ("School_TotalHoursSubmit") >= 100) {
-			if (!GooglePlayConnection.IsDestroyed) {
+			if (GooglePlayConnection.State == GPConnectionState.STATE_CONNECTED) {
 				if (PlayerPrefs.GetInt ("8Achievement") == 0) {
 					PlayerPrefs.SetInt ("8Achievement",12345);
 					GooglePlayManager.Instance.UnlockAchievementById (ACHIEVEMENT_ID_8);
@@ -388,6 +389,7 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 	private void OnPlayerConnected() {
 
 		Debug.Log ("disconnected:");
+		UnlockAchievements ();
 	}
 
 	void ActionConnectionResultReceived (GooglePlayConnectionResult result) {

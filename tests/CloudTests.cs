@@ -90,6 +90,17 @@ public class CloudTests : Scene
 	}
 
 	[Fact]
+	public void PlayServicesUnlockAchievementsOnlyOnceConnected()
+	{
+		SetInt("Total_XP", 1500);
+		Add<PlayServiceExample_1>(); Host.Frame();
+		GooglePlayConnection.Instance.Disconnect();
+		Assert.Equal(0, GetInt("1Achievement"));
+		GooglePlayConnection.Instance.Connect(); Host.Frame();
+		Assert.Equal("YOUR_ACHIEVEMENT_ID_1", Achieved.Single(a => a.Unlocked).Id);
+	}
+
+	[Fact]
 	public void PlayServicesDoNotStartWithoutInternet()
 	{
 		Application.internetReachability = NetworkReachability.NotReachable;
