@@ -583,11 +583,11 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 		if(result.IsSucceeded) {
 		} else {
 		}
-		// The indicators are hidden and the saved notice is shown whether or not the save
-		// succeeded.
+		// The indicators are hidden whether or not the save succeeded; the saved notice is shown
+		// only when it did.
 		Loading.SetActive (false);
 		Round.gameObject.SetActive (false);
-		GameSaved.SetActive (true);
+		GameSaved.SetActive (result.IsSucceeded);
 
 	}
 
@@ -602,9 +602,9 @@ public class PlayServiceExample_1 : AndroidNativeExampleBase {
 		// The played time is truncated, not rounded. For example, 3599.7 seconds is stored as
 		// 3599.
 		long TotalPlayedTime = (long) CloudVariables.Total_Seconds;
-		// The int overload of Random.Range excludes its upper bound, so names run from
-		// SchoolDriving1 to SchoolDriving280. Two saves can draw the same name.
-		string currentSaveName = "SchoolDriving" + Random.Range(1,281).ToString();
+		// The name carries the current time in ticks, so each save gets its own name and no
+		// earlier saved game is overwritten.
+		string currentSaveName = "SchoolDriving" + System.DateTime.UtcNow.Ticks.ToString();
 		string description = "SchoolDriving data at: " + System.DateTime.Now.ToString("MM/dd/yyyy H:mm:ss");
 		
 		// The game's own progress is copied from PlayerPrefs into CloudVariables first.
