@@ -47,10 +47,10 @@ public class PlusShare : MonoBehaviour {
     public void Local()
     {
 
-        // Each call takes a new id from IdFactory.
+        // Each call takes a new id from IdFactory and keeps it for CanselLocal.
         AndroidNotificationBuilder builder = new AndroidNotificationBuilder(SA.Common.Util.IdFactory.NextId, "Local Notification Title", "This is local notification", 10);
         builder.SetBigPicture(bigPicture);
-        SA.Common.Pattern.Singleton<AndroidNotificationManager>.Instance.ScheduleLocalNotification(builder);
+        this.LastNotificationId = SA.Common.Pattern.Singleton<AndroidNotificationManager>.Instance.ScheduleLocalNotification(builder);
 
 
     }
