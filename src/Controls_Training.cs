@@ -56,9 +56,9 @@ public class Controls_Training : MonoBehaviour
 
         #region "All Inputs "
 
-        // Steps 1 to 6 move on by a real press of the highlighted control or by Next. Each block
-        // clears its own step flag and NextPlz, so one tap triggers only one step.
-        if (CF_JoyStick.Pressed() || (Step1 && NextPlz))
+        // Steps 1 to 6 move on, once shown, by a real press of the highlighted control or by Next.
+        // Each block clears its own step flag and NextPlz, so one tap triggers only one step.
+        if (Step1 && (CF_JoyStick.Pressed() || NextPlz))
         {
             Cf_Anim_Play(0, false);
             SetNormalSize(CF_Anims[0].gameObject);
@@ -67,7 +67,7 @@ public class Controls_Training : MonoBehaviour
             NextPlz = false;
         }
 
-        if (CF_TouchBtns[0].Pressed() || (Step2 && NextPlz))
+        if (Step2 && (CF_TouchBtns[0].Pressed() || NextPlz))
         {
             Cf_Anim_Play(1, false);
             SetNormalSize(CF_Anims[1].gameObject);
@@ -76,7 +76,7 @@ public class Controls_Training : MonoBehaviour
             NextPlz = false;
         }
 
-        if (CF_TouchBtns[1].Pressed() || (Step3 && NextPlz))
+        if (Step3 && (CF_TouchBtns[1].Pressed() || NextPlz))
         {
             Cf_Anim_Play(2, false);
             SetNormalSize(CF_Anims[2].gameObject);
@@ -85,7 +85,7 @@ public class Controls_Training : MonoBehaviour
             NextPlz = false;
         }
 
-        if (CF_TouchBtns[2].Pressed() || (Step4 && NextPlz))
+        if (Step4 && (CF_TouchBtns[2].Pressed() || NextPlz))
         {
             Cf_Anim_Play(3, false);
             SetNormalSize(CF_Anims[3].gameObject);
@@ -94,7 +94,7 @@ public class Controls_Training : MonoBehaviour
             NextPlz = false;
         }
 
-        if (CF_TouchBtns[3].Pressed() || (Step5 && NextPlz))
+        if (Step5 && (CF_TouchBtns[3].Pressed() || NextPlz))
         {
             Cf_Anim_Play(4, false);
             SetNormalSize(CF_Anims[4].gameObject);
@@ -103,7 +103,7 @@ public class Controls_Training : MonoBehaviour
             NextPlz = false;
         }
 
-        if (CF_TouchBtns[4].Pressed() || (Step6 && NextPlz))
+        if (Step6 && (CF_TouchBtns[4].Pressed() || NextPlz))
         {
             Cf_Anim_Play(5, false);
             SetNormalSize(CF_Anims[5].gameObject);
@@ -171,6 +171,9 @@ public class Controls_Training : MonoBehaviour
             // For Finising
             SkipTraining();
         }
+
+        // A Next tap while no step is shown is dropped, so it cannot advance the step that follows.
+        NextPlz = false;
 
         #endregion
     }
