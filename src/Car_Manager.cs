@@ -84,55 +84,56 @@ public class Car_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// This lights only the dot that matches the current value, from 100 to 300 mapped to indexes 0
-    /// to 4. Speed_Pts needs at least five entries. The base value of 50 lights nothing.
+    /// This lights the dot that matches the current value and those below it, from 100 to 300
+    /// mapped to indexes 0 to 4. Speed_Pts needs at least five entries. The base value of 50 lights
+    /// nothing.
     /// </summary>
     private void SetSpeed_DisplayPTS()
     {
-        if (IncSpeed == 100)
+        if (IncSpeed >= 100)
         {
             Speed_Pts[0].SetActive(true);
         }
-        if (IncSpeed == 150)
+        if (IncSpeed >= 150)
         {
             Speed_Pts[1].SetActive(true);
         }
-        if (IncSpeed == 200)
+        if (IncSpeed >= 200)
         {
             Speed_Pts[2].SetActive(true);
         }
-        if (IncSpeed == 250)
+        if (IncSpeed >= 250)
         {
             Speed_Pts[3].SetActive(true);
         }
-        if (IncSpeed == 300)
+        if (IncSpeed >= 300)
         {
             Speed_Pts[4].SetActive(true);
         }
     }
     /// <summary>
-    /// Torque values from 2100 to 2500 map to dot indexes 0 to 4. The base value of 2000 lights
-    /// nothing.
+    /// Torque values from 2100 to 2500 map to dot indexes 0 to 4, each lit with those below it. The
+    /// base value of 2000 lights nothing.
     /// </summary>
     private void SetTorque_DisplayPTS()
     {
-        if (IncTorque == 2100)
+        if (IncTorque >= 2100)
         {
             Torque_Pts[0].SetActive(true);
         }
-        else if (IncTorque == 2200)
+        if (IncTorque >= 2200)
         {
             Torque_Pts[1].SetActive(true);
         }
-        else if (IncTorque == 2300)
+        if (IncTorque >= 2300)
         {
             Torque_Pts[2].SetActive(true);
         }
-        else if (IncTorque == 2400)
+        if (IncTorque >= 2400)
         {
             Torque_Pts[3].SetActive(true);
         }
-        else if (IncTorque == 2500)
+        if (IncTorque >= 2500)
         {
             Torque_Pts[4].SetActive(true);
         }

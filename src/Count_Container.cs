@@ -17,8 +17,11 @@ public class Count_Container : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // The count starts again from 0, so the reward and the level are given once, not on every
+        // later frame.
         if (Container_Cnt == 8)
         {
+            Container_Cnt = 0;
             Mission_Stuff.Instance.OnCompleted(Mission_Stuff.Instance.dataArray[14].Reward_Amnt);
             Mission_Stuff.Instance.IncLevel(8);
         }

@@ -38,8 +38,6 @@ public class Daily_Challenge : MonoBehaviour
 
     void Start()
     {
-        checkEveryTime();
-
         // The date is compared as a "yyyy/MM/dd" string, so a new local calendar day triggers a
         // new draw.
         if (PlayerPrefs.GetString("Chlng_Date") != System.DateTime.Today.ToString("yyyy/MM/dd"))
@@ -56,6 +54,8 @@ public class Daily_Challenge : MonoBehaviour
             NormalAssign();
         }
 
+        // The buttons are shown after a new day's ChngeDate has closed yesterday's duplicates.
+        checkEveryTime();
 
     }
 

@@ -84,10 +84,11 @@ public class Health_Manager : MonoBehaviour
     }
     public void Inc_StaminaSpeed()
     {
-        if (Stamina_Speed < 18f && PlayerPrefs.GetInt("Money_Paisa") > 5000)
+        // Five steps at most: 0.6 lies between the fourth step (0.55) and the fifth (0.65).
+        if (Stamina_Speed < 0.6f && PlayerPrefs.GetInt("Money_Paisa") > 5000)
         {
             // Stamina goes up by 0.1 from 0.15 each time, giving 0.25, 0.35 and so on. The float
-            // sum drifts, which is why the dot check below compares approximately.
+            // sum drifts, which is why the dot checks below compare with the midpoints.
             Stamina_Speed = Stamina_Speed + 0.1f;
             PlayerPrefs.SetFloat("StaminaIncSpeed", Stamina_Speed);
             SetStaminaSpeed_DisplayPTS();
@@ -98,79 +99,79 @@ public class Health_Manager : MonoBehaviour
 
     private void SetExtraHlth_DisplayPTS()
     {
-        if (Extra_Hlth == 90)
+        if (Extra_Hlth >= 90)
         {
             ExtraHlth_Pts[0].SetActive(true);
         }
-        else if (Extra_Hlth == 100)
+        if (Extra_Hlth >= 100)
         {
             ExtraHlth_Pts[1].SetActive(true);
         }
-        else if (Extra_Hlth == 110)
+        if (Extra_Hlth >= 110)
         {
             ExtraHlth_Pts[2].SetActive(true);
         }
-        else if (Extra_Hlth == 120)
+        if (Extra_Hlth >= 120)
         {
             ExtraHlth_Pts[3].SetActive(true);
         }
-        else if (Extra_Hlth == 130)
+        if (Extra_Hlth >= 130)
         {
             ExtraHlth_Pts[4].SetActive(true);
         }
     }
     private void SetHlthRegen_DisplayPTS()
     {
-        if (Regen_Speed == 1)
+        if (Regen_Speed >= 1)
         {
             RegenSpeed_Pts[0].SetActive(true);
         }
-        else if (Regen_Speed == 2)
+        if (Regen_Speed >= 2)
         {
             RegenSpeed_Pts[1].SetActive(true);
         }
-        else if (Regen_Speed == 3)
+        if (Regen_Speed >= 3)
         {
             RegenSpeed_Pts[2].SetActive(true);
         }
-        else if (Regen_Speed == 4)
+        if (Regen_Speed >= 4)
         {
             RegenSpeed_Pts[3].SetActive(true);
         }
-        else if (Regen_Speed == 5)
+        if (Regen_Speed >= 5)
         {
             RegenSpeed_Pts[4].SetActive(true);
         }
     }
     private void SetStaminaSpeed_DisplayPTS()
     {
-        // Mathf.Approximately tolerates the rounding of repeated +0.1. Values past 0.65 light no
-        // dot.
-        if (Mathf.Approximately(Stamina_Speed, 0.25f))
+        // Midpoints between the steps tolerate the rounding of repeated +0.1. Each level lights
+        // its dot and the ones below it.
+        if (Stamina_Speed > 0.2f)
         {
             StaminaSpeed_Pts[0].SetActive(true);
         }
-        else if (Mathf.Approximately(Stamina_Speed, 0.35f))
+        if (Stamina_Speed > 0.3f)
         {
             StaminaSpeed_Pts[1].SetActive(true);
         }
-        else if (Mathf.Approximately(Stamina_Speed, 0.45f))
+        if (Stamina_Speed > 0.4f)
         {
             StaminaSpeed_Pts[2].SetActive(true);
         }
-        else if (Mathf.Approximately(Stamina_Speed, 0.55f))
+        if (Stamina_Speed > 0.5f)
         {
             StaminaSpeed_Pts[3].SetActive(true);
         }
-        else if (Mathf.Approximately(Stamina_Speed, 0.65f))
+        if (Stamina_Speed > 0.6f)
         {
             StaminaSpeed_Pts[4].SetActive(true);
         }
     }
 
     /// <summary>
-    /// This loads the saved values and refreshes the dots. Each display call lights only the dot
-    /// that matches the current value.
+    /// This loads the saved values and refreshes the dots. Each display call lights the dot that
+    /// matches the current value and every dot below it.
     /// </summary>
     public void Checking_Dude()
     {

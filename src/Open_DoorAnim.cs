@@ -7,6 +7,8 @@ using UnityEngine;
 public class Open_DoorAnim : MonoBehaviour {
 
 	public Animator My_Anim;
+	// Set when this door showed the keypad, so only that door answers the shared keypad result.
+	private bool keypadShown;
 	
 	/// <summary>
 	/// Clears the shared keypad result on enable so an earlier success cannot open this door
@@ -22,6 +24,7 @@ public class Open_DoorAnim : MonoBehaviour {
 				My_Anim.enabled=true;
 			}else if(Mission_Stuff.TrrorKillCnt==6){
 				// The keypad is shown and both gameplay canvases are hidden while it is in use.
+				keypadShown=true;
 				Missions_Chats.Instance.Security_Lock.SetActive(true);
 				Get_PlayerCar.Instance.CFCanvas.SetActive(false);
 				Get_PlayerCar.Instance.MainCanvas.SetActive(false);
@@ -32,11 +35,11 @@ public class Open_DoorAnim : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Polls the keypad result. On success it opens the door, restores the canvases and disables
-	/// itself so this runs only once.
+	/// Polls the keypad result. On success the door that showed the keypad opens, restores the
+	/// canvases and disables itself so this runs only once.
 	/// </summary>
 	void Update(){
-		if(Password.CorrectCode){
+		if(keypadShown && Password.CorrectCode){
 			
 			My_Anim.enabled=true;
 			Get_PlayerCar.Instance.CFCanvas.SetActive(true);

@@ -76,28 +76,28 @@ public class Punch_Manager : MonoBehaviour
 
 	void SetAttackSpeed_DisplayPTS()
 	{
-		// Repeated float additions of 0.2 do not land exactly on 1.2, 1.4 and so on, hence
-		// Approximately. The base 1.0 lights no marker.
-		if (Mathf.Approximately(Attack_Speed, 1.2f))
+		// Repeated float additions of 0.2 do not land exactly on 1.2, 1.4 and so on, hence the
+		// midpoints. Each level lights its marker and those below it; the base 1.0 lights none.
+		if (Attack_Speed > 1.1f)
 		{
 			Attack_Pts [0].SetActive (true);	
 		}
-		else if (Mathf.Approximately(Attack_Speed, 1.4f))
+		if (Attack_Speed > 1.3f)
 		{
 			Attack_Pts [1].SetActive (true);	
 
 		}
-		else if (Mathf.Approximately(Attack_Speed, 1.6f))
+		if (Attack_Speed > 1.5f)
 		{
 			Attack_Pts [2].SetActive (true);	
 
 		}
-		else if (Mathf.Approximately(Attack_Speed, 1.8f))
+		if (Attack_Speed > 1.7f)
 		{
 			Attack_Pts [3].SetActive (true);	
 
 		}
-		else if (Mathf.Approximately(Attack_Speed, 2.0f))
+		if (Attack_Speed > 1.9f)
 		{
 			Attack_Pts [4].SetActive (true);	
 
@@ -107,25 +107,26 @@ public class Punch_Manager : MonoBehaviour
 
 	void SetDamageAmnt_DisplayPTS()
 	{
-		// Damage 10 lights no marker. Damage 20–60 maps to Damage_Pts[0]–[4].
-		if (Damage_Amnt == 20)
+		// Damage 10 lights no marker. Damage 20 lights Damage_Pts[0], and each 10 more lights the next
+		// as well, up to [4] at 60.
+		if (Damage_Amnt >= 20)
 		{
 			Damage_Pts [0].SetActive (true);	
 
 		}
-		else if (Damage_Amnt == 30)
+		if (Damage_Amnt >= 30)
 		{
 			Damage_Pts [1].SetActive (true);	
 		}
-		else if (Damage_Amnt == 40)
+		if (Damage_Amnt >= 40)
 		{
 			Damage_Pts [2].SetActive (true);	
 		}
-		else if (Damage_Amnt == 50)
+		if (Damage_Amnt >= 50)
 		{
 			Damage_Pts [3].SetActive (true);	
 		}
-		else if (Damage_Amnt == 60)
+		if (Damage_Amnt >= 60)
 		{
 			Damage_Pts [4].SetActive (true);	
 		}

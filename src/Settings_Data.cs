@@ -102,9 +102,9 @@ public class Settings_Data : MonoBehaviour
             Arrow.SetActive(true);
         }
 
-        // Quality icons map 1 to low, 2 to mid, 3 to high and 5 to ultra. A stored 0 changes none
-        // of them.
-        if (PlayerPrefs.GetInt("Quality") == 1)
+        // Quality icons follow the levels applied above: 0 is low, 1 mid, 3 high and 5 ultra. Any
+        // other stored value changes none of them.
+        if (PlayerPrefs.GetInt("Quality") == 0)
         {
             LowIMG.SetActive(true);
             MidIMG.SetActive(false);
@@ -112,7 +112,7 @@ public class Settings_Data : MonoBehaviour
             UltraIMG.SetActive(false);
         }
 
-        if (PlayerPrefs.GetInt("Quality") == 2)
+        if (PlayerPrefs.GetInt("Quality") == 1)
         {
             LowIMG.SetActive(false);
             MidIMG.SetActive(true);

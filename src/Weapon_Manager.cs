@@ -45,24 +45,25 @@ public class Weapon_Manager : MonoBehaviour
 
     private void SetWpPower_DisplayPTS()
     {
-        // Maps 10 to index 0 up to 50 to index 4; other values, such as 0, show nothing.
-        if (Inc_WpPower == 10)
+        // 10 lights index 0, and each 10 more lights the next as well, up to index 4 at 50; 0 shows
+        // nothing.
+        if (Inc_WpPower >= 10)
         {
             WpPower_Pts[0].SetActive(true);
         }
-        else if (Inc_WpPower == 20)
+        if (Inc_WpPower >= 20)
         {
             WpPower_Pts[1].SetActive(true);
         }
-        else if (Inc_WpPower == 30)
+        if (Inc_WpPower >= 30)
         {
             WpPower_Pts[2].SetActive(true);
         }
-        else if (Inc_WpPower == 40)
+        if (Inc_WpPower >= 40)
         {
             WpPower_Pts[3].SetActive(true);
         }
-        else if (Inc_WpPower == 50)
+        if (Inc_WpPower >= 50)
         {
             WpPower_Pts[4].SetActive(true);
         }

@@ -152,10 +152,10 @@ public class CloudTests : Scene
 	[Fact]
 	public void CloudMoneyFollowsTheMoney()
 	{
-		Add<Cloud_Money>();
+		var c = Add<Cloud_Money>(); c.MyMoney = Add<UnityEngine.UI.Text>();
 		SetInt("Money_Paisa", 700);
 		Host.Frame();
-		Assert.Equal(700, CloudVariables.Money_Paisa_F);
+		Assert.Equal((700, "700"), (CloudVariables.Money_Paisa_F, c.MyMoney.text));
 	}
 
 	[Fact]

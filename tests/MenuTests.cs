@@ -86,7 +86,7 @@ public class MenuTests : Scene
 		var s = Settings(false);
 		Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "Sound", "Music", "Training", "FrstTimeLoad" }.Select(P));
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
-		Assert.Equal(new[] { true, true, true, false, false, true, false, false, false, false, false },
+		Assert.Equal(new[] { true, true, true, false, false, true, false, true, false, false, false },
 			On(s.Sound_On, s.Music_On, s.Wheel, s.Tilt, s.Arrow, s.Training_On, s.Sound_Off, s.LowIMG, s.MidIMG, s.HighIMG, s.UltraIMG));
 		Assert.True(s.FromMainCam.enabled && Ad().enabled);
 		Assert.Equal(100, s.Distance_Slider_Val.value);
@@ -105,7 +105,7 @@ public class MenuTests : Scene
 		Assert.False(s.FromMainCam.enabled || Ad().enabled);
 		Assert.Equal((5, 300f), (QualitySettings.GetQualityLevel(), s.Distance_Slider_Val.value));
 		PlayerPrefs.SetInt("CarController", 2);
-		foreach (var (q, level, icon) in new[] { (3, 3, 2), (2, 3, 1), (1, 1, 0) })
+		foreach (var (q, level, icon) in new[] { (3, 3, 2), (1, 1, 1), (0, 0, 0), (2, 0, -1) })
 		{
 			PlayerPrefs.SetInt("Quality", q);
 			s = Settings(true);

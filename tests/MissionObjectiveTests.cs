@@ -25,6 +25,17 @@ public class MissionObjectiveTests : MissionWorld
 	}
 
 	[Fact]
+	public void ContainerCounterThatKeepsRunningPaysOnce()
+	{
+		World(); Enter("M8"); MS.StartMission(15);
+		var cc = Add<Count_Container>(); // outside the mission, so it outlives the win
+		for (int i = 0; i < 8; i++) cc.SendMessage("OnTriggerEnter", Col("Container"));
+		Host.Run(1); Time.timeScale = 1; Host.Run(1);
+		Assert.True(Won && cc.enabled);
+		Assert.Equal((1500, 1, 1), (Pref("Money_Paisa"), Pref("M8"), Pref("Final_Level_1_20")));
+	}
+
+	[Fact]
 	public void CanvasFlagsHideAndRestore()
 	{
 		World();
@@ -160,10 +171,13 @@ public class MissionObjectiveTests : MissionWorld
 		Assert.False(Won || m.Cam.activeSelf);
 		c.SendMessage("OnTriggerEnter", Col("Player", "BF123 Car"));
 		Assert.True(m.Cam.activeSelf);
+		c.SendMessage("OnTriggerEnter", Col("Player", "BF123 Wheel")); // a second collider of the car
 		Host.Run(9.9f);
 		Assert.False(Won);
 		Host.Run(0.2f);
-		Assert.Equal((1300, 1), (Pref("Money_Paisa"), Pref("M7")));
+		Assert.Equal((1300, 1, 1), (Pref("Money_Paisa"), Pref("M7"), Pref("Final_Level_1_20")));
+		Time.timeScale = 1; Host.Run(2);
+		Assert.Equal((1300, 1), (Pref("Money_Paisa"), Pref("Final_Level_1_20")));
 	}
 
 	[Fact]

@@ -22,15 +22,15 @@ public class ShopTests : Scene
 	static double Pref(string key) { return PlayerPrefs.GetInt(key) + PlayerPrefs.GetFloat(key); }
 
 	[Theory]
-	[InlineData("Car_Manager", "Inc_Speed", "CarSpeed", "Speed_Pts", 50, 300, 5000, true)]
-	[InlineData("Car_Manager", "Inc_Torque", "CarTorque", "Torque_Pts", 2000, 2500, 5000, true)]
-	[InlineData("Health_Manager", "Inc_ExtraHlth", "ExtraHlth", "ExtraHlth_Pts", 80, 130, 10000, true)]
-	[InlineData("Health_Manager", "Inc_RegenHlthSpeed", "HlthRegenSpeed", "RegenSpeed_Pts", 0, 5, 5000, true)]
-	[InlineData("Health_Manager", "Inc_StaminaSpeed", "StaminaIncSpeed", "StaminaSpeed_Pts", 0.15, 0.65, 5000, false)]
-	[InlineData("Punch_Manager", "Inc_DamageAmnt", "PunchDamageAmnt", "Damage_Pts", 10, 60, 5000, true)]
-	[InlineData("Punch_Manager", "Inc_AttackSpeed", "AttackSpeed", "Attack_Pts", 1.0, 2.0, 2000, true)]
-	[InlineData("Weapon_Manager", "Inc_WeaponPower", "WeaponPower", "WpPower_Pts", 0, 50, 5000, true)]
-	public void ButtonBuysFiveStepsAboveItsPrice(string type, string button, string key, string row, double seed, double top, int price, bool capped)
+	[InlineData("Car_Manager", "Inc_Speed", "CarSpeed", "Speed_Pts", 50, 300, 5000)]
+	[InlineData("Car_Manager", "Inc_Torque", "CarTorque", "Torque_Pts", 2000, 2500, 5000)]
+	[InlineData("Health_Manager", "Inc_ExtraHlth", "ExtraHlth", "ExtraHlth_Pts", 80, 130, 10000)]
+	[InlineData("Health_Manager", "Inc_RegenHlthSpeed", "HlthRegenSpeed", "RegenSpeed_Pts", 0, 5, 5000)]
+	[InlineData("Health_Manager", "Inc_StaminaSpeed", "StaminaIncSpeed", "StaminaSpeed_Pts", 0.15, 0.65, 5000)]
+	[InlineData("Punch_Manager", "Inc_DamageAmnt", "PunchDamageAmnt", "Damage_Pts", 10, 60, 5000)]
+	[InlineData("Punch_Manager", "Inc_AttackSpeed", "AttackSpeed", "Attack_Pts", 1.0, 2.0, 2000)]
+	[InlineData("Weapon_Manager", "Inc_WeaponPower", "WeaponPower", "WpPower_Pts", 0, 50, 5000)]
+	public void ButtonBuysFiveStepsAboveItsPrice(string type, string button, string key, string row, double seed, double top, int price)
 	{
 		var money = Add<Text>("Money");
 		Add<CuttingMoney_Skills>().Money_Txt = money;
@@ -50,13 +50,14 @@ public class ShopTests : Scene
 			shop.SendMessage(button);
 			Assert.Equal(seed + i * (top - seed) / 5, Pref(key), 4);
 			Assert.True(Dots(shop, row)[i - 1].activeSelf);
+			Assert.Equal(i, Array.FindAll(Dots(shop, row), d => d.activeSelf).Length); // earlier dots stay lit
 			Assert.Equal((100000 - i * price).ToString(), money.text);
 			Assert.Equal(100000 - i * price, PlayerPrefs.GetInt("Money_Paisa"));
 		}
-		if (!capped) return;
 		shop.SendMessage(button); // at the cap nothing more is sold
 		Assert.Equal(top, Pref(key), 4);
 		Assert.Equal(100000 - 5 * price, PlayerPrefs.GetInt("Money_Paisa"));
+		Assert.DoesNotContain(Dots(shop, row), d => !d.activeSelf);
 	}
 
 	[Fact]
@@ -81,7 +82,7 @@ public class ShopTests : Scene
 		{
 			Assert.Equal(s.value, Pref(s.key), 4);
 			var dots = Dots(shops[s.type], s.row);
-			for (int i = 0; i < 5; i++) Assert.Equal(i == s.dot, dots[i].activeSelf);
+			for (int i = 0; i < 5; i++) Assert.Equal(i <= s.dot, dots[i].activeSelf); // every bought level
 		}
 	}
 }
