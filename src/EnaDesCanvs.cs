@@ -125,9 +125,9 @@ public class EnaDesCanvs : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        // A bullet hit kills the citizen and fails the mission. The object is removed after 3
+        // A bullet hit kills the citizen and fails the mission once. The object is removed after 3
         // seconds so the death animation can play.
-        if (col.CompareTag("Blt"))
+        if (col.CompareTag("Blt") && !Civic_Kill)
         {
             My_NVM.enabled = false;
             My_Anim.CrossFade("Death");

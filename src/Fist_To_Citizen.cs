@@ -214,7 +214,7 @@ public class Fist_To_Citizen : MonoBehaviour {
                     if (his_Health <= 0 && !Kill)
                     {
                         No_Health();
-                        Hv_Chalng();
+                        Hv_Chalng(false);
                       
                     }
                 }
@@ -381,7 +381,7 @@ public class Fist_To_Citizen : MonoBehaviour {
         if (his_Health <= 0 && !Kill)
         {
             No_Health();
-            Hv_Chalng();
+            Hv_Chalng(true);
         }
         CancelInvoke("Shoot_Gun");
     }
@@ -527,12 +527,12 @@ public class Fist_To_Citizen : MonoBehaviour {
 
 
     /// <summary>
-    /// The counters are static. The gun challenge completes at exactly 4 kills and the punch
-    /// challenge at exactly 2.
+    /// The counters are static. A gun kill counts for the gun challenge, which completes at exactly
+    /// 4 kills, and a punch kill for the punch challenge, which completes at exactly 2.
     /// </summary>
-    void Hv_Chalng()
+    void Hv_Chalng(bool gun)
     {
-        if (Task_List.Instance.active_0)
+        if (gun && Task_List.Instance.active_0)
         {
             Task_List.GunCnt = Task_List.GunCnt + 1;
             if (Task_List.GunCnt == 4)
@@ -544,7 +544,7 @@ public class Fist_To_Citizen : MonoBehaviour {
             }
         }
 
-        if(Task_List.Instance.active_1)
+        if(!gun && Task_List.Instance.active_1)
         {
             Task_List.PunchKillCnt = Task_List.PunchKillCnt + 1;
             if (Task_List.PunchKillCnt == 2)

@@ -38,9 +38,8 @@ public class Kick_Active : MonoBehaviour
             StartCoroutine(kick_CITIZEN());
             Hv_Chalng();
         }
-        // A citizen that also has a parent Rigidbody goes through both branches and gets the car
-        // force too.
-        if (col.GetComponentInParent<Rigidbody>())
+        // A citizen with a Rigidbody of its own or on a parent gets the citizen force only.
+        else if (col.GetComponentInParent<Rigidbody>())
         {
             CollRigid = col.GetComponentInParent<Rigidbody>();
             StartCoroutine(kick_CAR());

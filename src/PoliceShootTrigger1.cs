@@ -61,9 +61,9 @@ public class PoliceShootTrigger1 : MonoBehaviour
 				
 				float dis = Vector3.Distance (GoBackPos.transform.position, citizen.transform.position);
 				
-				// The 0.01 threshold is smaller than one frame's step of about 0.025, so the
-				// citizen may overshoot; LookAt turns it back toward the waypoint each frame.
-				if (dis < 0.01f) {
+				// Within one frame's step of the waypoint counts as there, so the citizen cannot
+				// step past it and back at any frame rate.
+				if (dis < 1.48f * Time.deltaTime) {
 					lastPOS = false;
 					
 					GetComponentInParent<SWS.splineMove> ().Resume ();

@@ -33,7 +33,7 @@ public class Power_Punch : MonoBehaviour
                 CollRigid = col.GetComponentInChildren<Rigidbody>();
                 StartCoroutine(punch_CITIZEN());
             }
-            if (col.GetComponentInParent<Rigidbody>())
+            else if (col.GetComponentInParent<Rigidbody>())
             {
                 CollRigid = col.GetComponentInParent<Rigidbody>();
                 StartCoroutine(punch_CAR());

@@ -173,6 +173,8 @@ public class ChallengeTests : Scene
 		PlayerPrefs.SetInt("PunchDamageAmnt", 100);
 		Host.Frame();
 		rope.MyRgdc.Abilities[5].StartAbility();
+		if (task == 0) Citizen().SendMessage("OnTriggerEnter", fist); // the other weapon's kill doesn't count
+		if (task == 1) Citizen().SendMessage("Shoot_Gun");
 
 		for (int i = 1; i <= count; i++)
 		{

@@ -229,7 +229,7 @@ public class CitizenTests : Street
 		Player.transform.position += Vector3.forward; t.SendMessage("OnTriggerStay", pc); t.SendMessage("OnTriggerStay", pc);
 		Assert.Equal("Walk3", Anim(c)); Assert.Equal(1.5f, s.speed);
 		t.SendMessage("OnTriggerExit", pc); Host.Frame(); Assert.False(t.MainCheck); Assert.True(c.retrn);
-		Host.Run(5, 0.005f); Assert.True(t.MainCheck); Assert.False(c.retrn);
+		Host.Run(5, 0.0333f); Assert.True(t.MainCheck); Assert.False(c.retrn);
 	}
 
 	[Fact]
