@@ -127,7 +127,6 @@ public class Player_HealthManager : MonoBehaviour
         // Real time: AlertDisplay pauses the game at 1 s, and a scaled wait would never end.
         yield return new WaitForSecondsRealtime(1.5f);
         NextScene.Instance.GoTo_PlayArea();
-        CancelInvoke("RestartGame");
     }
 
     void AlertDisplay()
