@@ -74,7 +74,7 @@ public class Car_Health : MonoBehaviour
             {
                
                 MyParent.SetActive(false);
-                GameObject go = (GameObject)Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);             
+                Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);             
 
                 Invoke("RstartGame", 3f);
             }
@@ -89,7 +89,7 @@ public class Car_Health : MonoBehaviour
 
         if (Car_Hlth <= 0)
         {
-            GameObject go = (GameObject)Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);
+            Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);
         }
         CancelInvoke("Shoot_Gun_TerroristCar");
     }
@@ -103,7 +103,7 @@ public class Car_Health : MonoBehaviour
         {
             Hv_Chalng();
             MyParent.SetActive(false);
-            GameObject go = (GameObject)Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);
+            Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);
             // Cars on layer 12 explode without raising the police alert.
             if(this.transform.gameObject.layer!=12)
             Active_Police();
@@ -123,7 +123,7 @@ public class Car_Health : MonoBehaviour
         {
             Hv_Chalng();
             PathologicalGames.PoolManager.Pools["PoliceRCC"].Despawn(this.gameObject.transform.parent);
-            GameObject go = (GameObject)Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);
+            Instantiate(Blast_Obj_Car, this.transform.position, this.transform.rotation);
             Active_Police();
         }
 
