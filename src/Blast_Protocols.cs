@@ -9,20 +9,20 @@ public class Blast_Protocols : MonoBehaviour
 
     public GameObject NewBuilding;
     public GameObject Explode;
-    bool VnTm;
+    bool explosionPending;
 
     
     void OnEnable()
     {
-        VnTm = true;    
+        explosionPending = true;    
     }
     // Update is called once per frame
     void Update()
     {
       
-             // VnTm stays true during the 1.5 s wait, so a new coroutine is started each frame
+             // explosionPending stays true during the 1.5 s wait, so a new coroutine is started each frame
              // until the first one finishes.
-             if (!Mission_Stuff.misn_running && VnTm )
+             if (!Mission_Stuff.misn_running && explosionPending )
                 {
                     StartCoroutine("ExplodeAfter");
                 }
@@ -38,7 +38,7 @@ public class Blast_Protocols : MonoBehaviour
         Missions_Chats.Instance.PetRolOld.SetActive(false);
         Missions_Chats.Instance.StartCoroutine("ResetPetrol");
         NewBuilding.SetActive(true);
-        VnTm = false;
+        explosionPending = false;
         StopCoroutine("ExplodeAfter");
     }
 }

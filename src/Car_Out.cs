@@ -10,7 +10,7 @@ public class Car_Out : MonoBehaviour {
     public Get_PlayerCar Get_PCAR;
     public Transform Curnt_PlayerCar;
     RCC_CarControllerV3 Rcc_V3;
-    bool strtCnt = false;
+    bool carAssigned = false;
     public static Car_Out Instance { get { return instance; } }
     private static Car_Out instance = null;
 
@@ -29,8 +29,8 @@ public class Car_Out : MonoBehaviour {
     // Use this for initialization
     void OnEnable ()
     {
-        strtCnt = false;
-        // The player car is read from the RCC camera 0.5 s after enable. Until then strtCnt keeps
+        carAssigned = false;
+        // The player car is read from the RCC camera 0.5 s after enable. Until then carAssigned keeps
         // Update away from Rcc_V3, which is unassigned on the first enable.
         Invoke("Assign_PlayerCar", 0.5f);
 	}
@@ -38,7 +38,7 @@ public class Car_Out : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        if (strtCnt)
+        if (carAssigned)
         {
             // Below 5 shows the exit button and above 5 hides it. Exactly 5 leaves it as it is.
             if (Rcc_V3.speed < 5f && !CarOut_Btn.activeInHierarchy)
@@ -59,7 +59,7 @@ public class Car_Out : MonoBehaviour {
         Curnt_PlayerCar = Rcc_Cam_Sc.playerCar;
         Rcc_V3 = Curnt_PlayerCar.GetComponent<RCC_CarControllerV3>();
         Rcc_V3.enabled = true;
-        strtCnt = true;
+        carAssigned = true;
         CancelInvoke("Assign_PlayerCar");
     }
 
