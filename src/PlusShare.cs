@@ -18,7 +18,7 @@ public class PlusShare : MonoBehaviour {
 		// calls only show it again.
 		if(PlusButton == null) {
 			this.PlusButton = new AN_PlusButton(this.PlusUrl, AN_PlusBtnSize.STANDARD, AN_PlusBtnAnnotation.INLINE);
-			this.PlusButton.SetPosition((int)10, (int)(Screen.height / 4));
+			this.PlusButton.SetPosition(10, Screen.height / 4);
 		} else {
 			this.PlusButton.Show();
 		}
