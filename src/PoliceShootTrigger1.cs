@@ -93,12 +93,12 @@ public class PoliceShootTrigger1 : MonoBehaviour
 						
 						GetComponentInParent<SWS.splineMove> ().Pause (0f);
 						
-						SWS.PathManager pos = GetComponentInParent<SWS.splineMove> ().pathContainer;
+						SWS.PathManager path = GetComponentInParent<SWS.splineMove> ().pathContainer;
 						int crntPOs = GetComponentInParent<SWS.splineMove> ().currentPoint;
 						// The return point is looked up by name, as path name plus "Waypoint "
 						// plus index; if no object has that name, Find returns null and the
 						// exception is caught below.
-						GameObject wayPoi = GameObject.Find (pos.name + "Waypoint " + crntPOs);
+						GameObject wayPoi = GameObject.Find (path.name + "Waypoint " + crntPOs);
 						
 						GoBackPos = wayPoi.transform;
 						
