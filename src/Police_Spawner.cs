@@ -1,5 +1,3 @@
-// The game's Police_Spawner script, missing from the first commit, written from its
-// callers (Car_Health, Fist_To_Citizen) and from Find_Player, which the police car carries.
 using UnityEngine;
 
 /// <summary>

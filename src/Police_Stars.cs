@@ -1,5 +1,3 @@
-// The game's Police_Stars script, missing from the first commit, written from its callers
-// (Car_Health, Fist_To_Citizen, Find_Player).
 using UnityEngine;
 
 /// <summary>
