@@ -1,5 +1,3 @@
-// The game's CuttingMoney_Skills script, missing from the first commit, written from its
-// callers (Car_Manager, Health_Manager, Punch_Manager, Weapon_Manager).
 using UnityEngine;
 using UnityEngine.UI;
 
