@@ -69,10 +69,10 @@ public class Daily_Challenge : MonoBehaviour
         // changing Values
         for (int i = 0; i < 10; i++)
         {
-            string swwn = i + "_F_M";
-            if (PlayerPrefs.GetInt(swwn) == 10)
+            string key = i + "_F_M";
+            if (PlayerPrefs.GetInt(key) == 10)
             {
-                PlayerPrefs.SetInt(swwn, 0);
+                PlayerPrefs.SetInt(key, 0);
             }
         }
     }
@@ -100,16 +100,16 @@ public class Daily_Challenge : MonoBehaviour
     /// </summary>
     void AssignTask()
     {
-        int tmp = 0;
+        int closedCount = 0;
         for (int i = 0; i < 10; i++)
         {
-            string swwn = i + "_F_M";
-            if (PlayerPrefs.GetInt(swwn) == -1)
+            string key = i + "_F_M";
+            if (PlayerPrefs.GetInt(key) == -1)
             {
-                tmp++;
+                closedCount++;
             }
         }
-        MyRange = 10 - tmp;
+        MyRange = 10 - closedCount;
 
         if (MyRange >= 3)
         {
@@ -119,7 +119,7 @@ public class Daily_Challenge : MonoBehaviour
 
         for (int i = 0; i < MyRange; i++)
         {
-            tmpRun(i);
+            DrawTask(i);
         }
     }
 
@@ -127,24 +127,24 @@ public class Daily_Challenge : MonoBehaviour
     /// This picks a random slot until it finds one in state 0, retrying by recursion. It saves the
     /// slot index for position i and marks the slot 10 so the other positions skip it.
     /// </summary>
-    void tmpRun(int i)
+    void DrawTask(int i)
     {
         int a = Random.Range(0, 10);
-        string swwn = a + "_F_M";
-        if (PlayerPrefs.GetInt(swwn) == 0)
+        string key = a + "_F_M";
+        if (PlayerPrefs.GetInt(key) == 0)
         {
             PlayerPrefs.SetInt("TodaysChlnge_F" + i, a);
 
             Daily_Tasks[i].text = Task_List.Instance.Get_New_Task(a + "_F_M");
             Daily_Tasks[i].GetComponent<Localize>().SetTerm(Daily_Tasks[i].text);
 
-            PlayerPrefs.SetInt(swwn, 10);
+            PlayerPrefs.SetInt(key, 10);
         }
-        else if (PlayerPrefs.GetInt(swwn) == 10 || PlayerPrefs.GetInt(swwn) == -1)
+        else if (PlayerPrefs.GetInt(key) == 10 || PlayerPrefs.GetInt(key) == -1)
         {
             // If a drawn slot is in any state other than 0, 10 or -1, no task is assigned for this
             // position.
-            tmpRun(i);
+            DrawTask(i);
         }
 
     }
