@@ -24,10 +24,10 @@ public class DespawnWithMaxLimit : MonoBehaviour
 		try {
 			
 			if (gameObject.activeInHierarchy && (bool)PlayerUpdObj) {
-				float v = Vector3.Distance (transform.position, PlayerUpdObj.transform.position);
+				float distance = Vector3.Distance (transform.position, PlayerUpdObj.transform.position);
 				// 80 units away, never while the citizen is being killed; the SpawnMax > 0 check
 				// stops the counter from going below zero.
-				if (v > 80f && !My_FTC.Kill && SpawnWithMaxLimit.SpawnMax > 0) {
+				if (distance > 80f && !My_FTC.Kill && SpawnWithMaxLimit.SpawnMax > 0) {
 					
 					SpMove.Stop ();
 					MyAnim.Stop ("Death");

@@ -17,8 +17,8 @@ public class Despawn_Range_out : MonoBehaviour
 
     void Update()
     {
-        float vv = Vector3.Distance(transform.position, PlayerUpd.transform.position);
-        if (vv >= 100f)
+        float distance = Vector3.Distance(transform.position, PlayerUpd.transform.position);
+        if (distance >= 100f)
         {
             if (transform.CompareTag("Police"))
             {
