@@ -100,11 +100,11 @@ public class Fall_Down : MonoBehaviour
     void FixedUpdate()
     {
         // START FLY IN AIR			
-        Vector3 fwd = DrawLine.TransformDirection(Vector3.down);
-        Debug.DrawRay(DrawLine.position, fwd * 100f, Color.red);
+        Vector3 down = DrawLine.TransformDirection(Vector3.down);
+        Debug.DrawRay(DrawLine.position, down * 100f, Color.red);
         // Glide starts only when there is more than 22 m of layer-0 ground below, slot 6 is off,
         // no rope is pulling and the player is airborne.
-        if (Physics.Raycast(DrawLine.position, fwd, out slow_hit, 100f) && slow_hit.distance > 22f && MyRgdc.Abilities[6].IsActive == false && Throw_Rope.allow_to_move == false && MyRgdc.Grounded == false && slow_hit.collider.gameObject.layer == 0)
+        if (Physics.Raycast(DrawLine.position, down, out slow_hit, 100f) && slow_hit.distance > 22f && MyRgdc.Abilities[6].IsActive == false && Throw_Rope.allow_to_move == false && MyRgdc.Grounded == false && slow_hit.collider.gameObject.layer == 0)
         {
             // Called each physics step while the condition holds, so several StartFly coroutines
             // can be queued; one that ends after landing sets nothing.
