@@ -10,9 +10,9 @@ public class FetchValve : MonoBehaviour {
     public Inventory.ItemAmount[] PrimaryType;
     public Inventory.ItemAmount[] Consumabletype;
     public Inventory.ItemAmount[] Throwable;
-    private int j;
-    private int k;
-    private int l;
+    private int primaryGunEquip;
+    private int secondaryGunEquip;
+    private int extraGun;
     private int z;
     private int CURRENT_GUN;
     private float M_accuracy;
@@ -52,9 +52,9 @@ public class FetchValve : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        j = PlayerPrefs.GetInt("PrimaryGunEquip");
-        k = PlayerPrefs.GetInt("SecondaryGunEquip");
-        l = PlayerPrefs.GetInt("ExtraGun");
+        primaryGunEquip = PlayerPrefs.GetInt("PrimaryGunEquip");
+        secondaryGunEquip = PlayerPrefs.GetInt("SecondaryGunEquip");
+        extraGun = PlayerPrefs.GetInt("ExtraGun");
         GetComponent<Opsive.ThirdPersonController.Inventory>().enabled = true;
 
         // -1 in GunN means owned; each owned gun adds its weapon and its ammo.
