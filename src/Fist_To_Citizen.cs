@@ -44,7 +44,7 @@ public class Fist_To_Citizen : MonoBehaviour {
     public UnityEngine.AI.NavMeshAgent Citizen_NVM;
     public RagdollScript MyRgdControl;
     RCC_CarControllerV3 RccV3PlayerCar;
-    bool yes = false;
+    bool rerouted = false;
     bool PathChnge=true;
     bool VnTme_1 = true;
     int cnt;
@@ -59,7 +59,7 @@ public class Fist_To_Citizen : MonoBehaviour {
     }
     void OnEnable()
     {
-        yes = false;
+        rerouted = false;
         PathChnge = true;
         // cnt counts enables. The first enable skips StartMove, and later ones (pool respawns)
         // restart the path.
@@ -92,7 +92,7 @@ public class Fist_To_Citizen : MonoBehaviour {
 
     public void MoneySpawn()
     {
-       Transform go = (Transform)Instantiate(Money_Prefeb, BindHips.position, Money_Prefeb.rotation);
+       Instantiate(Money_Prefeb, BindHips.position, Money_Prefeb.rotation);
        CancelInvoke("MoneySpawn");
     }
 
@@ -114,12 +114,12 @@ public class Fist_To_Citizen : MonoBehaviour {
         
         // Once the mover is off the reroute path, the citizen walks on at speed 1.5 and can be
         // rerouted again.
-        if (!SpMove.moveToPath && yes)
+        if (!SpMove.moveToPath && rerouted)
         {
             SpMove.Resume();
             MyAnim.CrossFade("Walk3");
             Citizen_NVM.speed = 1.5f;
-            yes = false;
+            rerouted = false;
             PathChnge = true;
         }
 
@@ -505,9 +505,9 @@ public class Fist_To_Citizen : MonoBehaviour {
                Citizen_NVM.speed = 5;
 
                MyAnim.CrossFade("SaveMe");
-               // yes lets Update resume walking later, and PathChnge blocks another reroute until
+               // rerouted lets Update resume walking later, and PathChnge blocks another reroute until
                // then.
-               yes = true;
+               rerouted = true;
                PathChnge = false;
            }
            
