@@ -10,16 +10,16 @@ public class MagnetEffect : MonoBehaviour
     /// <summary>
     /// True means the magnet is free to grab a container.
     /// </summary>
-    private bool tmp = true;
+    private bool canGrab = true;
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Container") && tmp)
+        if (col.CompareTag("Container") && canGrab)
         {
             DestroyObject(col.GetComponent<Rigidbody>());
             col.transform.parent = transform;
             Curnt_Node = col.transform;
-            tmp = false;
+            canGrab = false;
         }
     }
 
@@ -27,10 +27,10 @@ public class MagnetEffect : MonoBehaviour
     {
         if (Curnt_Node != null)
         {
-            tmp = false;
+            canGrab = false;
             Curnt_Node.parent = null;
             // The Rigidbody was removed on grab, so it is added back to let the container fall.
-            if (!(bool)Curnt_Node.gameObject.GetComponent<Rigidbody>())
+            if (!Curnt_Node.gameObject.GetComponent<Rigidbody>())
             {
                 Curnt_Node.gameObject.AddComponent<Rigidbody>();
             }
@@ -42,7 +42,7 @@ public class MagnetEffect : MonoBehaviour
 
     void ResetTmp()
     {
-        tmp = true;
+        canGrab = true;
         CancelInvoke("ResetTmp");
     }
 }
