@@ -15,11 +15,11 @@ public class LanguageSelected : MonoBehaviour
 	public Text LanguageTxt;
 
 	public string[] Languages;
-	int i;
+	int savedIndex;
 
 	void Start()
 	{
-		i = PlayerPrefs.GetInt("LanguageSelected");
+		savedIndex = PlayerPrefs.GetInt("LanguageSelected");
 
 		// An unset key reads as 0, so a first launch shows Languages[0]. Stored values above 4
 		// leave the label and glow untouched.

@@ -13,14 +13,14 @@ public class Mission_Spawn : MonoBehaviour
     /// </summary>
     public static GameObject Spawnable_MissionMan;
     /// <summary>
-    /// Cntr blocks a second spawn until the player leaves the trigger.
+    /// canSpawn blocks a second spawn until the player leaves the trigger.
     /// </summary>
-    private bool Cntr;
+    private bool canSpawn;
 
     // Use this for initialization
     void Start()
     {
-        Cntr = true;
+        canSpawn = true;
     }
 
     // Update is called once per frame
@@ -50,9 +50,9 @@ public class Mission_Spawn : MonoBehaviour
 
     void Spawn_CH()
     {
-        if (Cntr)
+        if (canSpawn)
         {
-            // M4 appears only when M3 progress equals 2. Cntr is still cleared, so nothing spawns
+            // M4 appears only when M3 progress equals 2. canSpawn is still cleared, so nothing spawns
             // until the player enters again.
             if (name.Equals("M4"))
             {
@@ -65,13 +65,13 @@ public class Mission_Spawn : MonoBehaviour
             {
                 Spawnable_MissionMan = Instantiate(MissionMan, transform.position, transform.rotation) as GameObject;
             }
-            Cntr = false;
+            canSpawn = false;
         }
     }
 
     void DeSpawn_CH()
     {
-        Cntr = true;
+        canSpawn = true;
         Destroy(Spawnable_MissionMan);
     }
 }
