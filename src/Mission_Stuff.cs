@@ -360,8 +360,7 @@ public class Mission_Stuff : MonoBehaviour
         Anim_txt.text = "$ " + amnt;
         Money_Anim.SetActive(true);
         // The reward is saved right away; the money label updates 0.7 seconds later.
-        int _MP = amnt + PlayerPrefs.GetInt("Money_Paisa");
-        PlayerPrefs.SetInt("Money_Paisa", _MP);
+        PlayerPrefs.SetInt("Money_Paisa", amnt + PlayerPrefs.GetInt("Money_Paisa"));
         Invoke("ReAdded", 0.7f);
         Invoke("ResetMoney", 1.22f);
     }
@@ -437,7 +436,7 @@ public class Mission_Stuff : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Final_Level_1_20") >= 8)
         {
-            ActiveBigdata(0);
+            SwapMissionSet(0);
         }
         StopCoroutine("CheckAllSkill");
     }
@@ -445,7 +444,7 @@ public class Mission_Stuff : MonoBehaviour
     /// <summary>
     /// Swaps the old mission set for the new one at the given index.
     /// </summary>
-    void ActiveBigdata(int no)
+    void SwapMissionSet(int no)
     {
         SetMissionSeq[no].OldMission.SetActive(false);
         SetMissionSeq[no].NewMissions.SetActive(true);
