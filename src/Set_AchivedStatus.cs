@@ -9,7 +9,7 @@ public class Set_AchivedStatus : MonoBehaviour
 	{
 		// Same formula as the achieved text, so level 7 sets 30. The slider's range must cover
 		// that.
-		MySliderVal.value = (((int)PlayerPrefs.GetInt ("Final_Level_1_20")/2) * 10);
+		MySliderVal.value = ((PlayerPrefs.GetInt ("Final_Level_1_20")/2) * 10);
 	}
 
 	void Update()
