@@ -14,7 +14,7 @@ public class Water_Emit : MonoBehaviour
     public GameObject WheelColliders;
 
     public MeshCollider MainCollider;
-    bool VnByVn;
+    bool Reset_Started;
 
     void Start()
     {
@@ -47,16 +47,16 @@ public class Water_Emit : MonoBehaviour
                     StartCoroutine("Water_Affect");
                 }
                 // Re-arms the reset so that touching Default ground restores the colliders once.
-                VnByVn = false;
+                Reset_Started = false;
             }
         }
 
         if (col.gameObject.layer == 0)              //If Object is on the Default layer
         {
-            if (!VnByVn)
+            if (!Reset_Started)
             {
                 StartCoroutine("Reset_Water");
-                VnByVn = true;
+                Reset_Started = true;
             }
         }
     }
