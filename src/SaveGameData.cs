@@ -137,7 +137,7 @@ public class SaveGameData : MonoBehaviour {
             int w7 = int.Parse(JsonData.Values.ElementAt(24).ToString());
             // The 25 fixed values take indices 0–24. The gun skins follow, gun-major. For example,
             // gun 2, texture 3 is at 25 + 2*5 + 3 = 38, and the last entry is at 94.
-            int data = 25;
+            int valueIndex = 25;
             for (int gunNumber = 0; gunNumber< 14; gunNumber++)
             {
                 for (int textureNumber = 0; textureNumber < 5; textureNumber++)
@@ -145,8 +145,8 @@ public class SaveGameData : MonoBehaviour {
                     // The saved JSON key is "Gun{n}Texture{m}", but the restore ignores keys and
                     // writes back to the PlayerPrefs key "Gun{n}Tex{m}".
                     string GunN = "Gun" + gunNumber + "Tex"+ textureNumber;
-                    PlayerPrefs.SetInt(GunN, int.Parse(JsonData.Values.ElementAt(data).ToString()));
-                    data++;
+                    PlayerPrefs.SetInt(GunN, int.Parse(JsonData.Values.ElementAt(valueIndex).ToString()));
+                    valueIndex++;
                 }
             }
 
