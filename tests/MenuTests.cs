@@ -1,4 +1,4 @@
-// Issue 6: menu, settings, scene flow, loading, mission replay menu, splash training, progress summary.
+// Menu, settings, scene flow, loading, mission replay menu, splash training, progress summary.
 using System;
 using System.Collections.Generic;
 using System.Linq;
