@@ -21,7 +21,7 @@ stuff.SetMissionSeq = new[] { new Mission_Stuff.SetOfMission { OldMission = oldS
 int[] timers = { 180, 240, 300, 240, 300, 300, 360, 300, 400, 300, 300, 240, 150, 300, 420, 360, 300, 360, 240, 360 };
 int[] rewards = { 1000, 2500, 2000, 3000, 2500, 3500, 4000, 8000, 4500, 3500, 3000, 5000, 2500, 5550, 6000, 7000, 6500, 7500, 3000, 9000 };
 stuff.dataArray = new Mission_Stuff.Mission_Time[20];
-for (int i = 0; i < 20; i++)
+for (int i = 0; i < stuff.dataArray.Length; i++)
     stuff.dataArray[i] = new Mission_Stuff.Mission_Time { Mission = Host.Prefab("Mission_" + (i + 1)), Timer = timers[i], Reward_Amnt = rewards[i] };
 // Mission 13's prefab: the boyfriend, and the girlfriend's place whose camera shows the meeting.
 var m13 = stuff.dataArray[12].Mission;
