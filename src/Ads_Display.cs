@@ -1,5 +1,3 @@
-// The game's Ads_Display script, missing from the first commit, written from its callers
-// (Car_Health, Player_HealthManager, Player_Stamina, Mission_Stuff, GoogleMobileAdsDemoScript).
 using UnityEngine;
 
 /// <summary>

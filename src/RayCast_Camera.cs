@@ -1,5 +1,3 @@
-// The game's RayCast_Camera script, missing from the first commit, written from its
-// callers (Real_Rope aims the rope at Hit_Point, Throw_Rope pulls the player to it).
 using UnityEngine;
 
 /// <summary>

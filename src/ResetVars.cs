@@ -1,5 +1,3 @@
-// The game's ResetVars script, missing from the first commit, written from its callers
-// (Mission_Stuff.StartMission sets My_No, Identify_Close_Mis_F reads it).
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-// The game's SelectedGun script, missing from the first commit, written from its callers
-// (GoogleMobileAdsDemoScript pays the free-gun reward; FetchValve reads "Gun"+n as -1 for owned).
 using UnityEngine;
 
 /// <summary>

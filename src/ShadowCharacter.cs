@@ -1,5 +1,3 @@
-// The game's ShadowCharacter script, missing from the first commit, written from its
-// caller (My_Hlth calls Dth_Ch when the escorted character is hit).
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-// The game's Shoot_AI script, missing from the first commit, written from its callers
-// (Failed_12 watches Alive; the weapon's Shoot_Gun message hits it as it hits citizens).
 using UnityEngine;
 
 /// <summary>

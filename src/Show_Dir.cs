@@ -1,5 +1,3 @@
-// The game's Show_Dir script, missing from the first commit, written from its caller
-// (Car_Dir aims the guidance arrow at Look_To).
 using UnityEngine;
 
 /// <summary>

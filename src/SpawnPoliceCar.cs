@@ -1,5 +1,3 @@
-// The game's SpawnPoliceCar script, missing from the first commit, written from its
-// callers (Find_Player reads and lowers the count, Police_Spawner raises it).
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,3 @@
-// The game's SpawnWithMaxLimit script, missing from the first commit, written from its
-// callers (Fist_To_Citizen and DespawnWithMaxLimit lower SpawnMax when a citizen goes back to the
-// pool).
 using UnityEngine;
 
 /// <summary>

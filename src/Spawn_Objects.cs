@@ -1,5 +1,3 @@
-// The game's Spawn_Objects script, missing from the first commit, written from its caller
-// (StopArrow_Mi2 reads only whether it is enabled).
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-// The game's Throw_Rope script, missing from the first commit, written from its callers
-// (Fall_Down, Real_Rope).
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-// The game's Write_Auto script, missing from the first commit, written from its caller
-// (Missions_Chats plays each dialogue line through PlayText and hides Show_ContBtn before it).
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
