@@ -110,31 +110,31 @@ public class SaveGameData : MonoBehaviour {
             // value. A snapshot with too few values makes ElementAt throw, and a non-numeric value
             // makes int.Parse throw.
             Dictionary<string, object> JsonData = Json.Deserialize(result.Snapshot.stringData) as Dictionary<string, object>;
-            int total = int.Parse(JsonData.Values.ElementAt(0).ToString());
-            int rt_1 = int.Parse(JsonData.Values.ElementAt(1).ToString());
-            int secondLevel = int.Parse(JsonData.Values.ElementAt(2).ToString());
-            int thridLevel = int.Parse(JsonData.Values.ElementAt(3).ToString());
-            int forthLevel = int.Parse(JsonData.Values.ElementAt(4).ToString());
-            int fiftLevel = int.Parse(JsonData.Values.ElementAt(5).ToString());
-            int fixthLevel = int.Parse(JsonData.Values.ElementAt(6).ToString());
-            int seveLevel = int.Parse(JsonData.Values.ElementAt(7).ToString());
-            int eightLevel = int.Parse(JsonData.Values.ElementAt(8).ToString());
-            int ninethLevel = int.Parse(JsonData.Values.ElementAt(9).ToString());
-            int tenLevel = int.Parse(JsonData.Values.ElementAt(10).ToString());
-            int elevenLevel = int.Parse(JsonData.Values.ElementAt(11).ToString());
-            int twelveLevel = int.Parse(JsonData.Values.ElementAt(12).ToString());
-            int fourteenLevel = int.Parse(JsonData.Values.ElementAt(13).ToString());
-            int fivetenLevel = int.Parse(JsonData.Values.ElementAt(14).ToString());
-            int sixteLevel = int.Parse(JsonData.Values.ElementAt(15).ToString());
-            int seventenLevel = int.Parse(JsonData.Values.ElementAt(16).ToString());
-            int ehteenLevel = int.Parse(JsonData.Values.ElementAt(17).ToString());
-            int w1 = int.Parse(JsonData.Values.ElementAt(18).ToString());
-            int w2 = int.Parse(JsonData.Values.ElementAt(19).ToString());
-            int w3 = int.Parse(JsonData.Values.ElementAt(20).ToString());
-            int w4 = int.Parse(JsonData.Values.ElementAt(21).ToString());
-            int w5 = int.Parse(JsonData.Values.ElementAt(22).ToString());
-            int w6 = int.Parse(JsonData.Values.ElementAt(23).ToString());
-            int w7 = int.Parse(JsonData.Values.ElementAt(24).ToString());
+            int totalGold = int.Parse(JsonData.Values.ElementAt(0).ToString());
+            int totalMoney = int.Parse(JsonData.Values.ElementAt(1).ToString());
+            int grenade = int.Parse(JsonData.Values.ElementAt(2).ToString());
+            int smoke = int.Parse(JsonData.Values.ElementAt(3).ToString());
+            int flashBang = int.Parse(JsonData.Values.ElementAt(4).ToString());
+            int chaTex0Bought = int.Parse(JsonData.Values.ElementAt(5).ToString());
+            int chaTex1Bought = int.Parse(JsonData.Values.ElementAt(6).ToString());
+            int chaTex2Bought = int.Parse(JsonData.Values.ElementAt(7).ToString());
+            int gun0Bought = int.Parse(JsonData.Values.ElementAt(8).ToString());
+            int gun1Bought = int.Parse(JsonData.Values.ElementAt(9).ToString());
+            int gun2Bought = int.Parse(JsonData.Values.ElementAt(10).ToString());
+            int gun3Bought = int.Parse(JsonData.Values.ElementAt(11).ToString());
+            int gun4Bought = int.Parse(JsonData.Values.ElementAt(12).ToString());
+            int gun5Bought = int.Parse(JsonData.Values.ElementAt(13).ToString());
+            int gun6Bought = int.Parse(JsonData.Values.ElementAt(14).ToString());
+            int gun7Bought = int.Parse(JsonData.Values.ElementAt(15).ToString());
+            int gun8Bought = int.Parse(JsonData.Values.ElementAt(16).ToString());
+            int gun9Bought = int.Parse(JsonData.Values.ElementAt(17).ToString());
+            int gun10Bought = int.Parse(JsonData.Values.ElementAt(18).ToString());
+            int gun11Bought = int.Parse(JsonData.Values.ElementAt(19).ToString());
+            int gun12Bought = int.Parse(JsonData.Values.ElementAt(20).ToString());
+            int gun13Bought = int.Parse(JsonData.Values.ElementAt(21).ToString());
+            int startingScreenFirstTime = int.Parse(JsonData.Values.ElementAt(22).ToString());
+            int splashFirstTime = int.Parse(JsonData.Values.ElementAt(23).ToString());
+            int playAreaDemo = int.Parse(JsonData.Values.ElementAt(24).ToString());
             // The 25 fixed values take indices 0–24. The gun skins follow, gun-major. For example,
             // gun 2, texture 3 is at 25 + 2*5 + 3 = 38, and the last entry is at 94.
             int valueIndex = 25;
@@ -150,34 +150,34 @@ public class SaveGameData : MonoBehaviour {
                 }
             }
 
-            PlayerPrefs.SetInt("TotalGold", total);
-            PlayerPrefs.SetInt("TotalMoney", rt_1);
-            PlayerPrefs.SetInt("Grenade", secondLevel);
-            PlayerPrefs.SetInt("Smoke", thridLevel);
-            PlayerPrefs.SetInt("Flash Bang", forthLevel);
-            PlayerPrefs.SetInt("ChaTexNo0IsBought", fiftLevel);
-            PlayerPrefs.SetInt("ChaTexNo1IsBought", fixthLevel);
-            PlayerPrefs.SetInt("ChaTexNo2IsBought", seveLevel);
-            PlayerPrefs.SetInt("Gun0IsBought", eightLevel);
-            PlayerPrefs.SetInt("Gun1IsBought", ninethLevel);
-            PlayerPrefs.SetInt("Gun2IsBought", tenLevel);
-            PlayerPrefs.SetInt("Gun3IsBought", elevenLevel);
-            PlayerPrefs.SetInt("Gun4IsBought", twelveLevel);
-            PlayerPrefs.SetInt("Gun5IsBought", fourteenLevel);
-            PlayerPrefs.SetInt("Gun6IsBought", fivetenLevel);
-            PlayerPrefs.SetInt("Gun7IsBought", sixteLevel);
-            PlayerPrefs.SetInt("Gun8IsBought", seventenLevel);
-            PlayerPrefs.SetInt("Gun9IsBought", ehteenLevel);
+            PlayerPrefs.SetInt("TotalGold", totalGold);
+            PlayerPrefs.SetInt("TotalMoney", totalMoney);
+            PlayerPrefs.SetInt("Grenade", grenade);
+            PlayerPrefs.SetInt("Smoke", smoke);
+            PlayerPrefs.SetInt("Flash Bang", flashBang);
+            PlayerPrefs.SetInt("ChaTexNo0IsBought", chaTex0Bought);
+            PlayerPrefs.SetInt("ChaTexNo1IsBought", chaTex1Bought);
+            PlayerPrefs.SetInt("ChaTexNo2IsBought", chaTex2Bought);
+            PlayerPrefs.SetInt("Gun0IsBought", gun0Bought);
+            PlayerPrefs.SetInt("Gun1IsBought", gun1Bought);
+            PlayerPrefs.SetInt("Gun2IsBought", gun2Bought);
+            PlayerPrefs.SetInt("Gun3IsBought", gun3Bought);
+            PlayerPrefs.SetInt("Gun4IsBought", gun4Bought);
+            PlayerPrefs.SetInt("Gun5IsBought", gun5Bought);
+            PlayerPrefs.SetInt("Gun6IsBought", gun6Bought);
+            PlayerPrefs.SetInt("Gun7IsBought", gun7Bought);
+            PlayerPrefs.SetInt("Gun8IsBought", gun8Bought);
+            PlayerPrefs.SetInt("Gun9IsBought", gun9Bought);
 
 
-            PlayerPrefs.SetInt("Gun10IsBought", w1);
-            PlayerPrefs.SetInt("Gun11IsBought", w2);
-            PlayerPrefs.SetInt("Gun12IsBought", w3);
-            PlayerPrefs.SetInt("Gun13IsBought", w4);
+            PlayerPrefs.SetInt("Gun10IsBought", gun10Bought);
+            PlayerPrefs.SetInt("Gun11IsBought", gun11Bought);
+            PlayerPrefs.SetInt("Gun12IsBought", gun12Bought);
+            PlayerPrefs.SetInt("Gun13IsBought", gun13Bought);
 
-            PlayerPrefs.SetInt("StartingcreenFirstTime", w5);
-            PlayerPrefs.SetInt("SplashFirstTime", w6);
-            PlayerPrefs.SetInt("PlayAreaDemo", w7);
+            PlayerPrefs.SetInt("StartingcreenFirstTime", startingScreenFirstTime);
+            PlayerPrefs.SetInt("SplashFirstTime", splashFirstTime);
+            PlayerPrefs.SetInt("PlayAreaDemo", playAreaDemo);
 
 
 
