@@ -22,7 +22,7 @@ public class Extra_Sounds : MonoBehaviour
 	public AudioClip PlayerHited_Snd;
 
 	public float cnt;
-	bool VntmPress = false;
+	bool releaseHandled = false;
 	public static bool Money_Added = false;
 
 
@@ -60,16 +60,16 @@ public class Extra_Sounds : MonoBehaviour
 		#region
 
 		if (MyJoy_Touch.Pressed ()) {
-			VntmPress = false;
+			releaseHandled = false;
 			// cnt grows by 5 per second of joystick hold, so about 20 seconds of running reaches
 			// the tired threshold of 100.
 			cnt += Time.deltaTime * 5;
 			Player_Stamina.Instance.Dec_Stamina (0.05f);
 
 		}
-		// VntmPress ensures this release logic runs once per release and not on every idle frame.
-		if (!MyJoy_Touch.Pressed () && !VntmPress) {
-			VntmPress = true;
+		// releaseHandled ensures this release logic runs once per release and not on every idle frame.
+		if (!MyJoy_Touch.Pressed () && !releaseHandled) {
+			releaseHandled = true;
 			if (cnt >= 100) {
 				Add_Clip (PlayerTired_Snd);
 			}

@@ -12,9 +12,9 @@ public class Failed_18 : MonoBehaviour
     public GameObject ConditionCFX;
     public GameObject CloseCFX;
     /// <summary>
-    /// VnTm makes the destroy happen only once.
+    /// destroyPending makes the destroy happen only once.
     /// </summary>
-    private bool VnTm = true;
+    private bool destroyPending = true;
     // Use this for initialization
     void Start()
     {
@@ -32,10 +32,10 @@ public class Failed_18 : MonoBehaviour
             {
                 Mission_Stuff.Instance.MissionFailed();
             }
-            if ((ConditionCFX.activeInHierarchy) && (VnTm))
+            if ((ConditionCFX.activeInHierarchy) && (destroyPending))
             {
                 Destroy(CloseCFX);
-                VnTm = false;
+                destroyPending = false;
             }
             if (Car_Arrow != null)
             {

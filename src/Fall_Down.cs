@@ -23,7 +23,7 @@ public class Fall_Down : MonoBehaviour
     public GameObject CamShake;
     public bool FlyPose = false;
     public bool StayPose = false;
-    private bool VnByVn = false;
+    private bool anchorOnGround = false;
     public GameObject SpeedMotion;
 
     public bool RunAutomatic = false;
@@ -73,16 +73,16 @@ public class Fall_Down : MonoBehaviour
             PlayerPrefs.SetInt("ClimbRunn", 10);
         }
 
-        // VnByVn makes each anchor move happen once per change, not every frame.
-        if (RunAutomatic == true && !MyRgdc.Grounded && VnByVn == true)
+        // anchorOnGround makes each anchor move happen once per change, not every frame.
+        if (RunAutomatic == true && !MyRgdc.Grounded && anchorOnGround == true)
         {
             EmptyObj.localPosition = new Vector3(0, -0.85f, -0.98f);
-            VnByVn = false;
+            anchorOnGround = false;
         }
-        else if (RunAutomatic == false && MyRgdc.Grounded && VnByVn == false)
+        else if (RunAutomatic == false && MyRgdc.Grounded && anchorOnGround == false)
         {
             EmptyObj.localPosition = new Vector3(0, 0.97f, -0.98f);
-            VnByVn = true;
+            anchorOnGround = true;
         }
 
         // Outside the glide, the anchor follows the gun: forward with a gun out, back without one.

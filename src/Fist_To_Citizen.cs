@@ -19,7 +19,7 @@ public class Fist_To_Citizen : MonoBehaviour {
     public static bool crime_occure;
     public int KillCnt;
     int faiz = 4;
-    int rndNo;
+    int altPathNo;
     public int a11 = -1;
     public GameObject BloodFXParticle;
     public Transform Money_Prefeb;
@@ -46,7 +46,7 @@ public class Fist_To_Citizen : MonoBehaviour {
     RCC_CarControllerV3 RccV3PlayerCar;
     bool rerouted = false;
     bool PathChnge=true;
-    bool VnTme_1 = true;
+    bool capsColliderOn = true;
     int cnt;
 
     void Awake()
@@ -86,7 +86,7 @@ public class Fist_To_Citizen : MonoBehaviour {
         retrn = false;
         crime_occure = false;
         MyAnim.enabled = true;
-        VnTme_1 = true;
+        capsColliderOn = true;
 
     }
 
@@ -126,16 +126,16 @@ public class Fist_To_Citizen : MonoBehaviour {
         try
         {
             // The capsule collider is off while assign_car_fist is set and on again when it
-            // clears. VnTme_1 makes each switch happen once.
-            if (Get_PlayerCar.assign_car_fist && !Kill && VnTme_1)
+            // clears. capsColliderOn makes each switch happen once.
+            if (Get_PlayerCar.assign_car_fist && !Kill && capsColliderOn)
             {
                 MyRgdControl.SetCapsCollider(false);
-                VnTme_1 = false;
+                capsColliderOn = false;
             }
-            else if (!Get_PlayerCar.assign_car_fist && !Kill && !VnTme_1)
+            else if (!Get_PlayerCar.assign_car_fist && !Kill && !capsColliderOn)
             {
                 MyRgdControl.SetCapsCollider(true);
-                VnTme_1 = true;
+                capsColliderOn = true;
             }
         }catch (Exception)
         {
@@ -440,9 +440,9 @@ public class Fist_To_Citizen : MonoBehaviour {
 
 
     /// <summary>
-    /// This maps the path name to a 1-based AlterNatePath index. Path "6" gives rndNo 7, which is
-    /// AlterNatePath[6]. The largest rndNo is 20, so at least 20 entries are needed. An unlisted
-    /// name reuses the previous rndNo.
+    /// This maps the path name to a 1-based AlterNatePath index. Path "6" gives altPathNo 7, which is
+    /// AlterNatePath[6]. The largest altPathNo is 20, so at least 20 entries are needed. An unlisted
+    /// name reuses the previous altPathNo.
     /// </summary>
     void ReverseRun_AtFire()
     {
@@ -452,56 +452,56 @@ public class Fist_To_Citizen : MonoBehaviour {
            {
                if (PathNo == "1" || PathNo == "2" || PathNo == "4")
                {
-                   rndNo = 3;
+                   altPathNo = 3;
                }
                else if (PathNo == "3" || PathNo == "5")
                {
-                   rndNo = 1;
+                   altPathNo = 1;
                }
                else if (PathNo == "6")
                {
-                   rndNo = 7;
+                   altPathNo = 7;
                }
                else if (PathNo == "7" || PathNo == "8")
                {
-                   rndNo = 6;
+                   altPathNo = 6;
                }
                else if (PathNo == "9" || PathNo == "10")
                {
-                   rndNo = 8;
+                   altPathNo = 8;
                }
                else if (PathNo == "11")
                {
-                   rndNo = 12;
+                   altPathNo = 12;
                }
                else if (PathNo == "12" || PathNo == "13")
                {
-                   rndNo = 10;
+                   altPathNo = 10;
                }
                else if (PathNo == "14")
                {
-                   rndNo = 15;
+                   altPathNo = 15;
                }
                else if (PathNo == "15")
                {
-                   rndNo = 14;
+                   altPathNo = 14;
                }
                else if (PathNo == "16" || PathNo == "17" || PathNo == "19" || PathNo == "20")
                {
-                   rndNo = 18;
+                   altPathNo = 18;
                }
                else if (PathNo == "18")
                {
-                   rndNo = 20;
+                   altPathNo = 20;
                }
                else if (PathNo == "21" || PathNo == "22" || PathNo == "23")
                {
-                   rndNo = 16;
+                   altPathNo = 16;
                }
 
 
                SpMove.moveToPath = true;
-               SpMove.SetPath(AlterNatePath[rndNo - 1]);
+               SpMove.SetPath(AlterNatePath[altPathNo - 1]);
                Citizen_NVM.speed = 5;
 
                MyAnim.CrossFade("SaveMe");
