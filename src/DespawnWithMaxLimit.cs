@@ -23,7 +23,7 @@ public class DespawnWithMaxLimit : MonoBehaviour
 	{
 		try {
 			
-			if (gameObject.activeInHierarchy && (bool)PlayerUpdObj) {
+			if (gameObject.activeInHierarchy && PlayerUpdObj) {
 				float distance = Vector3.Distance (transform.position, PlayerUpdObj.transform.position);
 				// 80 units away, never while the citizen is being killed; the SpawnMax > 0 check
 				// stops the counter from going below zero.
